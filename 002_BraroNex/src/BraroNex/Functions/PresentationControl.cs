@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace BraroNex.Functions
+{
+    public class PresentationControl
+    {
+        public PresentationControl()
+        {
+
+        }
+    }
+}

@@ -355,7 +355,7 @@ namespace OXMLControl.Excel
                     node21.Attributes["xmlns:c"].Value = "http://schemas.openxmlformats.org/drawingml/2006/chart";
                     node21.Attributes.Append(drawingsXml.CreateAttribute("xmlns:r"));
                     node21.Attributes["xmlns:r"].Value = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
-                    node21.Attributes.Append(drawingsXml.CreateAttribute("r:id"));
+                    node21.Attributes.Append(drawingsXml.CreateAttribute("r:id", OXMLDefinesExcel.NameSpace.relationships));
                     node21.Attributes["r:id"].Value = info[i].rid;
                     node20.AppendChild(node21);
 

@@ -1238,6 +1238,7 @@ namespace OXMLControl.Excel
                                 mergeCells = xmlSheetDocument.CreateElement("mergeCells", OXMLDefinesExcel.NameSpace.worksheet);
                                 mergeCells.Attributes.Append(xmlSheetDocument.CreateAttribute("count"));
                                 mergeCells.Attributes["count"].Value = "0";
+                                xmlSheets.InsertAfter(mergeCells, xmlSheets["sheetData", OXMLDefinesExcel.NameSpace.worksheet]);
                             }
 
                             XmlNode newSheet = xmlSheetDocument.CreateElement("mergeCell", OXMLDefinesExcel.NameSpace.worksheet);

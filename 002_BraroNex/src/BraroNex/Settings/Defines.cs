@@ -225,6 +225,16 @@ namespace BraroNex.Settings
 			public static readonly int Volume = 3;
 		}
 
+        //再生モード
+        public sealed class PlayMode
+        {
+            //選択中のファイルのみ
+            public const int Slide = 0;
+
+            //すべてのファイル
+            public const int All = 1;
+        }
+
         //WndProcにわたされた情報への参照
         public sealed class Message
         {

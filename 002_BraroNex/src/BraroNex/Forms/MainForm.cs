@@ -15,6 +15,7 @@ using System.Configuration;
 using BraroNex.Settings;
 using BraroNex.Functions;
 using BraroNex.VoiceClasses;
+using NarratorInterface;
 
 namespace BraroNex.Forms
 {

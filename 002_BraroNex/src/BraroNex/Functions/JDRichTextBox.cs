@@ -62,6 +62,21 @@ namespace BraroNex.Functions
         }
 
         /// <summary>
+        /// RTF（Mono の RichTextBox は全角文字を \'3053 の形で書き出し読み戻せないため \uN? に直し、
+        /// 読み戻すたびに末尾へ改行が増えないよう最後の \par を除く）
+        /// </summary>
+        public new string Rtf
+        {
+            get
+            {
+                string rtf = System.Text.RegularExpressions.Regex.Replace(base.Rtf, @"\\'([0-9A-F]{3,4})",
+                    m => @"\u" + (short)Convert.ToUInt16(m.Groups[1].Value, 16) + "?");
+                return System.Text.RegularExpressions.Regex.Replace(rtf, @"\\par\s*}\s*$", "}");
+            }
+            set { base.Rtf = value; }
+        }
+
+        /// <summary>
         /// 重写消息循环，控制是否允许该文本框获取焦点
         /// </summary>
         /// <param name="m"></param>

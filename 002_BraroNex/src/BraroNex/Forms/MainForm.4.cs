@@ -387,6 +387,21 @@ namespace BraroNex.Forms
                 voice_setting.so_sex = (checkBoxVS_Compact.Checked ? sexCodesCompact : sexCodes)[comboBoxVS_Sex.SelectedIndex];
             }
         }
+
+        /// <summary>
+        /// [数値入力確認] Mono の MaskedTextBox は TypeValidationCompleted を発生させないため、Validating から型の確認を行う
+        /// </summary>
+        private void maskedTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            MaskedTextBox box = (MaskedTextBox)sender;
+            object value = null;
+            try { value = Convert.ChangeType(box.Text, box.ValidatingType); } catch (Exception) { }
+            TypeValidationEventArgs te = new TypeValidationEventArgs(box.ValidatingType, value != null, value, "");
+            if (box == maskedTextBoxVS_fast) maskedTextBoxVS_fast_TypeValidationCompleted(box, te);
+            else if (box == maskedTextBox_resolution) maskedTextBox_resolution_TypeValidationCompleted(box, te);
+            else maskedTextBox_frames_TypeValidationCompleted(box, te);
+            e.Cancel = te.Cancel;
+        }
         #endregion
 
         #region テスト再生

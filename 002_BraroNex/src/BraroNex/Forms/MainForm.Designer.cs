@@ -950,6 +950,7 @@ namespace BraroNex.Forms
 			this.maskedTextBoxVS_fast.Size = new Size(40, 19);
 			this.maskedTextBoxVS_fast.ValidatingType = typeof(double);
 			this.maskedTextBoxVS_fast.TypeValidationCompleted += new TypeValidationEventHandler(this.maskedTextBoxVS_fast_TypeValidationCompleted);
+			if (Type.GetType("Mono.Runtime") != null) this.maskedTextBoxVS_fast.Validating += new System.ComponentModel.CancelEventHandler(this.maskedTextBox_Validating);
 			// label21
 			this.label21.AutoSize = true;
 			this.label21.Location = new Point(134, 186);
@@ -1072,6 +1073,7 @@ namespace BraroNex.Forms
 			this.maskedTextBox_resolution.Size = new Size(50, 19);
 			this.maskedTextBox_resolution.ValidatingType = typeof(int);
 			this.maskedTextBox_resolution.TypeValidationCompleted += new TypeValidationEventHandler(this.maskedTextBox_resolution_TypeValidationCompleted);
+			if (Type.GetType("Mono.Runtime") != null) this.maskedTextBox_resolution.Validating += new System.ComponentModel.CancelEventHandler(this.maskedTextBox_Validating);
 			// label28
 			this.label28.AutoSize = true;
 			this.label28.Location = new Point(10, 44);
@@ -1083,6 +1085,7 @@ namespace BraroNex.Forms
 			this.maskedTextBox_frames.Size = new Size(50, 19);
 			this.maskedTextBox_frames.ValidatingType = typeof(int);
 			this.maskedTextBox_frames.TypeValidationCompleted += new TypeValidationEventHandler(this.maskedTextBox_frames_TypeValidationCompleted);
+			if (Type.GetType("Mono.Runtime") != null) this.maskedTextBox_frames.Validating += new System.ComponentModel.CancelEventHandler(this.maskedTextBox_Validating);
 			// checkBoxCVS_Caption
 			this.checkBoxCVS_Caption.AutoSize = true;
 			this.checkBoxCVS_Caption.Location = new Point(12, 72);

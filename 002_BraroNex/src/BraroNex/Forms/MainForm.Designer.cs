@@ -326,7 +326,7 @@ namespace BraroNex.Forms
 			// splitContainerMain.Panel2 (設定タブ)
 			this.splitContainerMain.Panel2.Controls.Add(this.tabControlMain);
 			this.splitContainerMain.Size = new Size(800, 576);
-			this.splitContainerMain.SplitterDistance = 210;
+			this.splitContainerMain.SplitterDistance = 188;
 			// dataGridViewPlayList
 			this.dataGridViewPlayList.AllowUserToAddRows = false;
 			this.dataGridViewPlayList.AllowUserToDeleteRows = false;
@@ -340,7 +340,7 @@ namespace BraroNex.Forms
 			this.dataGridViewPlayList.ReadOnly = true;
 			this.dataGridViewPlayList.RowHeadersVisible = false;
 			this.dataGridViewPlayList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-			this.dataGridViewPlayList.Size = new Size(484, 172);
+			this.dataGridViewPlayList.Size = new Size(484, 150);
 			this.dataGridViewPlayList.SelectionChanged += new EventHandler(this.dataGridViewPlayList_SelectionChanged);
 			// ColumnTitle
 			this.ColumnTitle.HeaderText = "タイトル";
@@ -376,49 +376,49 @@ namespace BraroNex.Forms
 			this.ColumnActive.Width = 70;
 			// buttonFileUp
 			this.buttonFileUp.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			this.buttonFileUp.Location = new Point(3, 180);
+			this.buttonFileUp.Location = new Point(3, 158);
 			this.buttonFileUp.Name = "buttonFileUp";
 			this.buttonFileUp.Size = new Size(50, 26);
 			this.buttonFileUp.Text = "上へ";
 			this.buttonFileUp.Click += new EventHandler(this.buttonFileUp_Click);
 			// buttonFileDown
 			this.buttonFileDown.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			this.buttonFileDown.Location = new Point(55, 180);
+			this.buttonFileDown.Location = new Point(55, 158);
 			this.buttonFileDown.Name = "buttonFileDown";
 			this.buttonFileDown.Size = new Size(50, 26);
 			this.buttonFileDown.Text = "下へ";
 			this.buttonFileDown.Click += new EventHandler(this.buttonFileDown_Click);
 			// buttonDeleteFile
 			this.buttonDeleteFile.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			this.buttonDeleteFile.Location = new Point(107, 180);
+			this.buttonDeleteFile.Location = new Point(107, 158);
 			this.buttonDeleteFile.Name = "buttonDeleteFile";
 			this.buttonDeleteFile.Size = new Size(50, 26);
 			this.buttonDeleteFile.Text = "削除";
 			this.buttonDeleteFile.Click += new EventHandler(this.buttonDeleteFile_Click);
 			// buttonPlayFirst
 			this.buttonPlayFirst.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			this.buttonPlayFirst.Location = new Point(167, 180);
+			this.buttonPlayFirst.Location = new Point(167, 158);
 			this.buttonPlayFirst.Name = "buttonPlayFirst";
 			this.buttonPlayFirst.Size = new Size(90, 26);
 			this.buttonPlayFirst.Text = "最初から再生";
 			this.buttonPlayFirst.Click += new EventHandler(this.buttonPlayFirst_Click);
 			// buttonPlayOnly
 			this.buttonPlayOnly.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			this.buttonPlayOnly.Location = new Point(259, 180);
+			this.buttonPlayOnly.Location = new Point(259, 158);
 			this.buttonPlayOnly.Name = "buttonPlayOnly";
 			this.buttonPlayOnly.Size = new Size(100, 26);
 			this.buttonPlayOnly.Text = "このスライドのみ";
 			this.buttonPlayOnly.Click += new EventHandler(this.buttonPlayOnly_Click);
 			// buttonPlayManual
 			this.buttonPlayManual.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			this.buttonPlayManual.Location = new Point(361, 180);
+			this.buttonPlayManual.Location = new Point(361, 158);
 			this.buttonPlayManual.Name = "buttonPlayManual";
 			this.buttonPlayManual.Size = new Size(62, 26);
 			this.buttonPlayManual.Text = "手動再生";
 			this.buttonPlayManual.Click += new EventHandler(this.buttonPlayManual_Click);
 			// buttonPlayAll
 			this.buttonPlayAll.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			this.buttonPlayAll.Location = new Point(425, 180);
+			this.buttonPlayAll.Location = new Point(425, 158);
 			this.buttonPlayAll.Name = "buttonPlayAll";
 			this.buttonPlayAll.Size = new Size(62, 26);
 			this.buttonPlayAll.Text = "連続再生";
@@ -441,23 +441,23 @@ namespace BraroNex.Forms
 			this.richTextBoxSM_Note.Location = new Point(493, 30);
 			this.richTextBoxSM_Note.Name = "richTextBoxSM_Note";
 			this.richTextBoxSM_Note.ReadOnly = true;
-			this.richTextBoxSM_Note.Size = new Size(304, 116);
+			this.richTextBoxSM_Note.Size = new Size(304, 94);
 			// checkBoxPreviewImage
 			this.checkBoxPreviewImage.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this.checkBoxPreviewImage.Location = new Point(493, 152);
+			this.checkBoxPreviewImage.Location = new Point(493, 130);
 			this.checkBoxPreviewImage.Name = "checkBoxPreviewImage";
 			this.checkBoxPreviewImage.Size = new Size(304, 22);
 			this.checkBoxPreviewImage.Text = "プレビュー画像を自動で取得";
 			// buttonGetPreviewImage
 			this.buttonGetPreviewImage.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this.buttonGetPreviewImage.Location = new Point(493, 180);
+			this.buttonGetPreviewImage.Location = new Point(493, 158);
 			this.buttonGetPreviewImage.Name = "buttonGetPreviewImage";
 			this.buttonGetPreviewImage.Size = new Size(130, 26);
 			this.buttonGetPreviewImage.Text = "プレビュー画像の取得";
 			this.buttonGetPreviewImage.Click += new EventHandler(this.buttonGetPreviewImage_Click);
 			// buttonStopPreviewImage
 			this.buttonStopPreviewImage.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this.buttonStopPreviewImage.Location = new Point(627, 180);
+			this.buttonStopPreviewImage.Location = new Point(627, 158);
 			this.buttonStopPreviewImage.Name = "buttonStopPreviewImage";
 			this.buttonStopPreviewImage.Size = new Size(60, 26);
 			this.buttonStopPreviewImage.Text = "中止";
@@ -475,6 +475,7 @@ namespace BraroNex.Forms
 			this.tabControlMain.SelectedIndexChanged += new EventHandler(this.tabControlMain_SelectedIndexChanged);
 			this.tabControlMain.Deselecting += new TabControlCancelEventHandler(this.tabControlMain_Deselecting);
 			// tabPageContents_new
+			this.tabPageContents_new.Size = new Size(788, 326);
 			this.tabPageContents_new.Controls.AddRange(new Control[] {
 			this.buttonTestPlay, this.label1, this.comboBoxTag, this.comboBoxParam, this.buttonInsertTag,
 			this.buttonSave, this.textBoxTagDescription, this.listViewThumbnail, this.panelNote});
@@ -556,6 +557,7 @@ namespace BraroNex.Forms
 			this.richTextBoxNote.Resize += new EventHandler(this.richTextBoxNote_Resize);
 			this.richTextBoxNote.SelectionChanged += new EventHandler(this.richTextBoxNote_SelectionChanged);
 			// tabPageSlideShowSettings
+			this.tabPageSlideShowSettings.Size = new Size(788, 326);
 			this.tabPageSlideShowSettings.Controls.AddRange(new Control[] {
 			this.groupBoxSS_File, this.groupBoxSS_Play});
 			this.tabPageSlideShowSettings.Name = "tabPageSlideShowSettings";
@@ -820,6 +822,7 @@ namespace BraroNex.Forms
 			this.buttonSS_SaveFont.Text = "設定を保存";
 			this.buttonSS_SaveFont.Click += new EventHandler(this.buttonSS_SaveFont_Click);
 			// tabPageVoiceSettings
+			this.tabPageVoiceSettings.Size = new Size(788, 326);
 			this.tabPageVoiceSettings.Controls.AddRange(new Control[] {
 			this.groupBoxVS_Default, this.groupBoxVS_SAPI, this.checkBoxVS_SampleVoice, this.buttonVS_SaveVoice});
 			this.tabPageVoiceSettings.Name = "tabPageVoiceSettings";
@@ -1054,6 +1057,7 @@ namespace BraroNex.Forms
 			this.buttonVS_SaveVoice.Text = "設定を保存";
 			this.buttonVS_SaveVoice.Click += new EventHandler(this.buttonVS_SaveVoice_Click);
 			// tabPageCreateVideoSettings
+			this.tabPageCreateVideoSettings.Size = new Size(788, 326);
 			this.tabPageCreateVideoSettings.Controls.AddRange(new Control[] {
 			this.label27, this.maskedTextBox_resolution, this.label28, this.maskedTextBox_frames,
 			this.checkBoxCVS_Caption, this.checkBoxCVS_SplitLine, this.label29, this.pictureBoxCVS_BackColor,

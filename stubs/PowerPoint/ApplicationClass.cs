@@ -68,12 +68,17 @@ namespace Microsoft.Office.Interop.PowerPoint
 
 		/// <summary>
 		/// UI スレッドからの呼び出しではその場で、ほかのスレッドからは UI スレッドへ Post して発生させる
+		/// (wait なら COM と同じく処理し終わるまで待つ: 終了イベントは Exit() の中で処理される)
 		/// </summary>
-		private void Raise(Action a)
+		private void Raise(Action a, bool wait = false)
 		{
 			if (ui == null || Thread.CurrentThread == uiThread)
 			{
 				a();
+			}
+			else if (wait)
+			{
+				ui.Send(s => a(), null);
 			}
 			else
 			{
@@ -84,7 +89,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 		internal void OnNext(SlideShowWindow w) => Raise(() => SlideShowOnNext?.Invoke(w));
 		internal void OnNextBuild(SlideShowWindow w) => Raise(() => SlideShowNextBuild?.Invoke(w));
 		internal void OnNextSlide(SlideShowWindow w) => Raise(() => SlideShowNextSlide?.Invoke(w));
-		internal void OnEnd(Presentation p) => Raise(() => SlideShowEnd?.Invoke(p));
+		internal void OnEnd(Presentation p) => Raise(() => SlideShowEnd?.Invoke(p), true);
 	}
 
 	/// <summary>

@@ -192,6 +192,13 @@ namespace BraroNex.Forms
                 return;
             }
 
+            // Mono は行の値を入れる前に追加した行を選択するため、値が入ってから読み込む
+            if (dataGridViewPlayList.SelectedRows[0].Cells["ColumnFilename"].Value == null)
+            {
+                BeginInvoke(new EventHandler(dataGridViewPlayList_SelectionChanged), sender, e);
+                return;
+            }
+
             FileListSelectedIndexChange(0);     //0:ファイルのみ、１：サムネイル含む全て読み込み
             updateSetProperty();
         }

@@ -1028,6 +1028,7 @@ namespace BraroNex.Forms
                     }
 
                     title = title.Replace('.', '_');
+                    title = title.Replace('"', '_');    // Mono の無効文字に " はない（プレイリストの区切りを壊す）
                 }
             }
 

@@ -860,6 +860,7 @@ namespace BraroNex.Forms
 			{
 				return;
 			}
+			dataGridViewPlayList.ClearSelection();	// Mono は MultiSelect が false でもほかの行の選択を外さない
 			dataGridViewPlayList.Rows[selectedRow].Selected = true;
 		}
 		#endregion 
@@ -897,6 +898,7 @@ namespace BraroNex.Forms
 			{
 				return;
 			}
+			dataGridViewPlayList.ClearSelection();	// Mono は MultiSelect が false でもほかの行の選択を外さない
 			dataGridViewPlayList.Rows[selectedRow].Selected = true;
 		}
 		#endregion

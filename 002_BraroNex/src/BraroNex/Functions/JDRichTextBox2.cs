@@ -47,7 +47,7 @@ namespace BraroNex.Functions
         }
         public void PastePlainText()
         {
-            Paste(DataFormats.GetFormat("Text"));
+            Paste(DataFormats.GetFormat(DataFormats.UnicodeText));    // Mono の "Text" は Latin-1 で日本語が ? になる
             return;
         }
 

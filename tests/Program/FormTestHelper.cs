@@ -98,7 +98,19 @@ namespace Tests.Program
 
         static void Answer(Form f, object a)
         {
-            object owner = f.F<object>("owner");
+            try
+            {
+                AnswerAs(f, a, f.F<object>("owner"));
+            }
+            catch (Exception e)
+            {
+                Messages.Add("答えられない画面: " + f.Text + " " + e.Message);    // 閉じてテストを失敗させる
+                f.DialogResult = DialogResult.Cancel;
+            }
+        }
+
+        static void AnswerAs(Form f, object a, object owner)
+        {
             if (a is Action<Form>)
             {
                 ((Action<Form>)a)(f);

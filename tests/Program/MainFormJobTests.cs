@@ -21,7 +21,12 @@ namespace Tests.Program
 
         public MainFormJobTests()
         {
-            BraroNex.Properties.Settings.Default.Reset();
+            // 保存済みの設定（user.config）を消して既定値から始める（Mono の Settings.Reset() は保存値を消さない）
+            string local = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            foreach (string config in Directory.Exists(local) ? Directory.GetFiles(local, "user.config", SearchOption.AllDirectories) : new string[0])
+            {
+                File.Delete(config);
+            }
             File.Delete(App.PlayList);
             m = App.Start();
         }
@@ -30,6 +35,7 @@ namespace Tests.Program
         {
             App.Quit(m);
             File.Delete(App.PlayList);
+            File.Delete(Defines.Application.AppDataPath + @"\userdic.dat");
         }
 
         private DataGridView Grid
@@ -57,8 +63,7 @@ namespace Tests.Program
             Assert.Contains("体験版", m.actSelectForm.Controls.OfType<Label>().Single().Text);
 
             m.FileOpen(file);
-            App.Quit(m);
-            m = App.Start();
+            Restart();
             Assert.Equal(new[] { file }, Column("ColumnFilename"));
             Assert.Equal(new[] { "発表" }, Column("ColumnTitle"));
         }
@@ -593,13 +598,20 @@ namespace Tests.Program
             Assert.Equal(new[] { data[0] * 2, data[0] * 3 }, new[] { data[1], data[2] * 2 });
         }
 
+        /// プレゼンテーションの各スライドのメインシーケンスの効果の数
+        private int[] Effects()
+        {
+            return ((System.Collections.IEnumerable)m.ppt.F<object>("presentation").F<object>("Slides")).Cast<object>().Select(x => x.F<int>("Count")).ToArray();
+        }
+
         [Theory]
         [InlineData("ToolStripMenuItem_CreatePPSX_NoPassword_Click", null)]
         [InlineData("ToolStripMenuItem_CreatePPSX_Password_Click", "pw")]
         public void Job11_CreatePpsx_EmbedsRecordedNotesAndTimings_Saves(string menu, string password)
         {
-            Select(App.Pptx(Path.Combine(dir, "p.pptx"), "P", 1, "いち", "に<SAnime0>さん", ""));
+            Select(App.Pptx(Path.Combine(dir, "p.pptx"), "P", 1, "いち", "", "に<SAnime0>さん"));
             string ppsx = Path.Combine(dir, "p.ppsx");
+            DateTime start = DateTime.Now.AddSeconds(-1);
             if (password != null)
             {
                 App.Answers.Enqueue(new Action<Form>(f =>
@@ -615,23 +627,85 @@ namespace Tests.Program
             {
                 Assert.Equal(DocumentFormat.OpenXml.PresentationDocumentType.Slideshow, doc.DocumentType);
             }
-            // 各スライドのノートを録音して埋め込み、スライドのタイミングで進める
+            // ノートを区切りごとに録音し、再生効果として埋め込む（3 枚目はクリック効果と 2 つの音声）、スライドのタイミングで進める
             object p = m.ppt.F<object>("presentation");
             Assert.Equal(password, p.F<string>("WritePassword"));
             Assert.Equal("ppSlideShowUseSlideTimings", p.F<object>("AdvanceMode").ToString());
+            Assert.Equal(new[] { 1, 0, 3 }, Effects());
             string rec = Defines.Application.AppDataPath + @"\rec\";
-            Assert.Equal(new[] { true, true, true, false }, new[] { "1_1", "2_1", "2_2", "3_1" }.Select(f => File.Exists(rec + f + ".wav")));
+            Assert.All(new[] { "1_1", "3_1", "3_2" }, f => Assert.True(File.GetLastWriteTime(rec + f + ".wav") > start));
         }
 
         [Fact]
         public void Job11_CreateVideo_WithCaptions_ThroughThreadCreateVideo()
         {
             Select(App.Pptx(Path.Combine(dir, "v.pptx"), "V", 0, "いち", "<SCaption0>字幕です<SCaption1>にい"));
+            Validate("maskedTextBox_resolution", "720");
             string wmv = Path.Combine(dir, "v.wmv");
             App.Answers.Enqueue(wmv);
             m.Call("ToolStripMenuItem_CreateVideo_Click");
             App.Pump(() => !m.bCreateVideoFlag);
-            Console.WriteLine("DBG " + string.Join("|", App.Messages) + "\n" + File.ReadAllText(wmv));
+            Assert.Equal(new[] { "動画作成を開始します。", "動画の作成が完了しました。" }, App.Messages.Skip(1));
+            // 動画の代わりの一覧: 設定の解像度、各スライドの音声の再生と字幕（字幕タグの中身、なければ読む文）
+            string[] video = File.ReadAllLines(wmv);
+            Assert.EndsWith("720p, 5 fps, quality 85", video[0]);
+            Assert.Matches(@"MediaPlay .*rec\\1_1\.wma", video[2]);
+            Assert.Matches("Appear .*HideOnNextClick \"いち\"", video[3]);
+            Assert.Matches(@"MediaPlay .*rec\\2_1\.wma", video[5]);
+            Assert.Matches("Appear .*HideOnNextClick \"字幕です\"", video[6]);
+            Assert.Equal(7, video.Length);
+        }
+
+        [Fact]
+        public void Job12_OpenReload_SettingsUserDicActivationWindows_QuitSaves()
+        {
+            string file = Select(App.Pptx(Path.Combine(dir, "a.pptx"), "A", 0, "一", "二"), 2);
+            m.Call("ToolStripMenuItem_OpenPPT_Click");
+            Assert.Equal("msoTrue", m.ppt.Call("GetVisible").ToString());
+            Assert.Equal(file, m.ppt.F<object>("presentation").F<string>("FullName"));
+            using (OXMLControl.PPT.PPTControl pc = new OXMLControl.PPT.PPTControl(file))
+            {
+                Assert.True(pc.OpenPackage() && pc.WriteNoteText(2, "外で変更"));
+            }
+            m.Call("ToolStripMenuItem_Reload_Click");
+            Assert.Equal(2, m.slidePos);
+            Assert.Equal("外で変更", Note.Text);
+
+            // 設定画面: 出力設定は認証までロック、OK で保存して閉じる
+            SettingsForm settings = m.baseForm.settingsForm;
+            m.Call("ToolStripMenuItem_Settings_Click");
+            Assert.True(settings.Visible);
+            Assert.False(settings.F<GroupBox>("groupBoxOutput").Enabled);
+            settings.F<CheckBox>("checkBoxViewRemoveWarning").Checked = false;
+            settings.Call("buttonOK_Click");
+            Assert.False(settings.Visible);
+            Assert.False(m.app_setting.app_view_remove_warning);
+
+            // ユーザー辞書: 読みはカタカナのみ、保存して日本語音声に渡す
+            UserDicForm dic = m.baseForm.userDicForm;
+            m.Call("ToolStripMenuItem_UserDic_Click");
+            Assert.True(dic.Visible);
+            dic.F<TextBox>("textBoxWord").Text = "蒼";
+            dic.F<TextBox>("textBoxReading").Text = "あお";
+            dic.Call("buttonAdd_Click");
+            Assert.Equal("読みは全角カタカナで入力してください。", App.Messages.Last());
+            dic.F<TextBox>("textBoxReading").Text = "アオ";
+            dic.Call("buttonAdd_Click");
+            Assert.Equal("蒼\tアオ\r\n", File.ReadAllText(Defines.Application.AppDataPath + @"\userdic.dat"));
+            Assert.Equal(new[] { "蒼" }, dic.F<ListView>("listViewUserDic").Items.Cast<ListViewItem>().Select(i => i.Text));
+
+            m.Call("toolStripMenuItem_UserCertify_Click");
+            Assert.True(m.actSelectForm.Visible);
+
+            // 終了でプレイリスト・画面の位置と大きさ・設定を保存する
+            m.SetBounds(30, 20, 820, 610);
+            Restart();
+            Assert.Equal(new[] { file }, Column("ColumnFilename"));
+            Assert.Equal(new[] { 30, 20, 820, 610 }, new[] { m.Left, m.Top, m.Width, m.Height });
+            Assert.False(m.app_setting.app_view_remove_warning);
+            m.Call("ToolStripMenuItem_DeleteFileAll_Click");
+            Assert.Equal(0, Grid.Rows.Count);
+            Assert.Equal(new[] { "起動します" }, App.Messages);
         }
     }
 }

@@ -812,6 +812,8 @@ namespace BraroNex.Functions
 			bool firstSound = true;
 			foreach(string setting in waveSettings){
 				string[] s = setting.Split('/');
+				int ext = setting.IndexOf(type == 1 ? ".wma/" : ".wav/");	// Mono ではファイルのパスにも / が入るため、拡張子までをファイル名とする
+				if(ext >= 0){ s = setting.Substring(ext + 4).Split('/'); s[0] = setting.Substring(0, ext + 4); }
 				if(s.Length >= 2){
 					string soundFilename = s[0];
 					int mode = -1;

@@ -522,6 +522,12 @@ namespace BraroNex.Forms
             bool bCancel = false;
             bRecFailed = false;
 
+            ArrayList ar_del = new ArrayList();
+            DelimiterStruct ds = new DelimiterStruct();
+            ds.type = 1;
+            ds.token = "SVChange";
+            ar_del.Add(ds);
+
             using (ProcessingForm pcf = new ProcessingForm())
             {
                 pcf.mainForm = this;
@@ -551,12 +557,6 @@ namespace BraroNex.Forms
                     UpdateVoiceSetting();
                     vc.tagList = new TagList();
 
-                    ArrayList ar_del = new ArrayList();
-                    DelimiterStruct ds = new DelimiterStruct();
-                    ds.type = 1;
-                    ds.token = "SVChange";
-                    ar_del.Add(ds);
-
                     // 字幕部分とアニメーションタグは読まない
                     string text = Regex.Replace(VoiceControl.RemoveSCaption(slideNoteList[i].ToString()), "<SAnime[01]>", "");
                     int cnt = 0;
@@ -570,11 +570,7 @@ namespace BraroNex.Forms
                             voice_setting.so_sapi = (ma.Value != "<SVChangeJPN>");
                             if (voice_setting.so_sapi)
                             {
-                                vc.mssp_flg = MSSPControl.IsVoiceMSSP(Regex.Replace(ma.Value, "<SVChange|>", ""));
-                                if (vc.mssp_flg)
-                                    MSSPControl.SetVoiceTagToName(ma.Value);
-                                else
-                                    SAPIControl.SetVoiceTagToName(ma.Value);
+                                vc.ChangeVoice(Regex.Replace(ma.Value, "^<SVChange|>$", ""));
                             }
                             continue;
                         }

@@ -14,7 +14,7 @@ namespace BraroNex.Forms
     public partial class UserDicForm : Form
     {
         // ユーザー辞書ファイル（1行に「単語<TAB>読み」、UTF-8）
-        private static readonly string UserDicFile = Defines.Application.AppDataPath + @"\userdic.dat";
+        private static readonly string UserDicFile = Defines.Application.AppDataPath + @"\" + Defines.Application.UserDicFile;
 
         /// <summary>
         /// コンストラクタ

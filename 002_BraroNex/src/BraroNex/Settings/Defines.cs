@@ -32,6 +32,9 @@ namespace BraroNex.Settings
 			//音声の優先順位の設定ファイル
 			public static readonly string VoicePrioritySettingFile= "voice_priority.dat";
 
+			//ユーザー辞書（1行に「単語<TAB>読み」）
+			public static readonly string UserDicFile = "userdic.dat";
+
             //リダイレクタ
             public static readonly string Redirector = "BraroNexext.exe";
 

@@ -73,9 +73,10 @@ namespace BraroNex.VoiceClasses
 			sapi.SetVoiceVolume(voice_setting.so_spvolume);
 
 			// ユーザ辞書
-			if (File.Exists(Defines.Application.AppDataPath + @"\userdic.dat"))
+			string userDic = Defines.Application.AppDataPath + @"\" + Defines.Application.UserDicFile;
+			if (File.Exists(userDic))
 			{
-				Voice.LoadUserDic(Defines.Application.AppDataPath + @"\userdic.dat");
+				Voice.LoadUserDic(userDic);
 			}
 		}
 
@@ -265,7 +266,10 @@ namespace BraroNex.VoiceClasses
 			mssp.Stop();
 		}
 
-		private void ChangeVoice(string name)
+		/// <summary>
+		/// SAPI/MSSP の読み上げ・録音に使う声（mssp_flg も合わせる）
+		/// </summary>
+		public void ChangeVoice(string name)
 		{
 			mssp_flg = MSSPControl.IsVoiceMSSP(name);
 			if (mssp_flg) MSSPControl.voiceName = name;

@@ -25,13 +25,11 @@ intptr_t SendMessage(void *hwnd, uint32_t msg, uintptr_t wparam, intptr_t lparam
 int PostMessage(void *hwnd, uint32_t msg, uintptr_t wparam, intptr_t lparam)
 {
 	static void *method;
+	/* called from managed code: the thread already runs in the caller's domain (not always the root one) */
 	void *(*invoke)(void *, void *, void **, void **) = dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
 	void *(*unbox)(void *) = dlsym(RTLD_DEFAULT, "mono_object_unbox");
-	void *(*root)(void) = dlsym(RTLD_DEFAULT, "mono_get_root_domain");
-	void *(*attach)(void *) = dlsym(RTLD_DEFAULT, "mono_thread_attach");
-	if (!invoke || !unbox || !root || !attach)
+	if (!invoke || !unbox)
 		return 0;
-	attach(root());
 	if (!method) {
 		void *(*image_loaded)(const char *) = dlsym(RTLD_DEFAULT, "mono_image_loaded");
 		void *(*class_from_name)(void *, const char *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_from_name");

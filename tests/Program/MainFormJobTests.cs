@@ -585,14 +585,17 @@ namespace Tests.Program
         [Fact]
         public void Job11_RecordAllNotes_ToSoundFiles()
         {
-            Select(App.Pptx(Path.Combine(dir, "r.pptx"), "録音", 0, "あいうえおか<SVChangeJPN>あいうえおかきくけこさし", "<SCaption0>字幕<SCaption1>あいうえおかきくけ<SAnime0>", ""));
+            string sapiVoice = new TagList().TagSVChange.values[1];
+            Select(App.Pptx(Path.Combine(dir, "r.pptx"), "録音", 0, "あいうえおか<SVChangeJPN>あいうえおかきくけこさし", "<SCaption0>字幕<SCaption1>あいうえおかきくけ<SAnime0>", "<SVChange" + sapiVoice + ">あ"));
             string folder = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
             App.Answers.Enqueue(folder);
             m.RecAllNote();
             string rec = folder + @"\録音\";
             Assert.Equal("ノートの録音が完了しました。\r\n" + folder + @"\録音", App.Messages.Last());
             string[] files = Directory.GetFiles(dir).Where(f => f.StartsWith(rec)).Select(f => f.Substring(rec.Length)).OrderBy(f => f).ToArray();
-            Assert.Equal(new[] { "1_1.wav", "1_2.wav", "2_1.wav" }, files);
+            Assert.Equal(new[] { "1_1.wav", "1_2.wav", "2_1.wav", "3_1.wav" }, files);
+            // SAPI の声に切り替えた部分は SAPI で録音する（22050 Hz）
+            Assert.Equal(new[] { 16000, 22050 }, new[] { "1_1.wav", "3_1.wav" }.Select(f => BitConverter.ToInt32(File.ReadAllBytes(rec + f), 24)));
             // 無音の WAV の長さは読む文字数に比例する（字幕とタグは読まない）
             long[] data = files.Select(f => new FileInfo(rec + f).Length - 44).ToArray();
             Assert.Equal(new[] { data[0] * 2, data[0] * 3 }, new[] { data[1], data[2] * 2 });

@@ -429,7 +429,8 @@ namespace OXMLControl.Excel
                 //順番通りに並んでいそうな部分にはコメントを書く
 
                 XmlNode ser = chartXml.CreateElement("ser", OXMLDefinesExcel.NameSpace.chart);
-                chartNode.AppendChild(ser);
+                // 系列はテンプレートの marker・axId より前に置く（スキーマの順序）
+                chartNode.InsertBefore(ser, chartNode.SelectSingleNode("c:marker|c:axId", nsm));
 
                 XmlNode idx = chartXml.CreateElement("idx", OXMLDefinesExcel.NameSpace.chart);
                 idx.Attributes.Append(chartXml.CreateAttribute("val"));
@@ -491,7 +492,11 @@ namespace OXMLControl.Excel
                     solidFill.AppendChild(srgbClr1);
 
                     XmlNode marker = chartXml.CreateElement("marker", OXMLDefinesExcel.NameSpace.chart);
-                    ser.AppendChild(marker);
+                    // marker を持てるのは折れ線グラフの系列のみ
+                    if (info.type == OXMLDefinesExcel.ChartType.line)
+                    {
+                        ser.AppendChild(marker);
+                    }
 
                     XmlNode spPr1 = chartXml.CreateElement("spPr", OXMLDefinesExcel.NameSpace.chart);
                     marker.AppendChild(spPr1);

@@ -1126,6 +1126,11 @@ namespace OXMLControl.Excel
                                                 }
                                                 cell2.Attributes["t"].Value = "e";
                                             }
+                                            else if (cell2.Attributes["t"] != null)
+                                            {
+                                                // 数値で上書きする場合は文字列の型を外す
+                                                cell2.Attributes.Remove(cell2.Attributes["t"]);
+                                            }
                                         }
                                     }
                                 

@@ -88,10 +88,12 @@ namespace Tests.Library
             using (ExcelControl ec = new ExcelControl(file))
             {
                 Assert.True(ec.SetValueToCellRange("Sheet1", "C3", one));
-                one[0, 0].value = "7";
-                Assert.True(ec.OverwriteValueToCellRange("Sheet1", "C3", one));
                 one[0, 0] = new ExcelCell { type = ExcelControl.WRITE_TYPE_STRING, value = "新" };
                 Assert.True(ec.OverwriteValueToCellRange("Sheet1", "B1", one));
+                Assert.True(ec.OverwriteValueToCellRange("Sheet1", "C3", one));
+                // 文字列のセルを数値で上書きする
+                one[0, 0] = new ExcelCell { type = ExcelControl.WRITE_TYPE_NUMBER, value = "7" };
+                Assert.True(ec.OverwriteValueToCellRange("Sheet1", "C3", one));
                 Assert.True(ec.SetMargeCell("Sheet1", "A1", "B2"));
                 Assert.True(ec.SetConditionalFormattingRange("Sheet1", "C3", "D9"));
             }
@@ -99,7 +101,7 @@ namespace Tests.Library
             {
                 AssertValid(doc);
                 Worksheet ws = Sheet(doc, "Sheet1");
-                Assert.Equal(new[] { "B1=0", "C3=7" }, ws.Descendants<Cell>().Select(c => c.CellReference + "=" + c.CellValue.Text));
+                Assert.Equal(new[] { "B1=0 s", "C3=7 " }, ws.Descendants<Cell>().Select(c => c.CellReference + "=" + c.CellValue.Text + " " + c.DataType?.InnerText));
                 Assert.Equal("新", doc.WorkbookPart.SharedStringTablePart.SharedStringTable.ElementAt(0).InnerText);
                 Assert.Equal("A1:B2", ws.Descendants<MergeCell>().Single().Reference);
                 Assert.Equal("C3:D9", ws.Descendants<ConditionalFormatting>().Single().SequenceOfReferences.InnerText);
@@ -156,7 +158,7 @@ namespace Tests.Library
             for (int i = 0; i < 2; i++)
             {
                 info[i] = new ExcelChart.DrawingInfo { validdata = true, fromCol = "1", fromRow = (i * 10).ToString(), toCol = "6", toRow = (i * 10 + 9).ToString(), fromColOff = "0", fromRowOff = "0", toColOff = "0", toRowOff = "0", id = (i + 2).ToString(), name = "グラフ " + i, rid = "rId" + (i + 1) };
-                charts[i] = new ExcelChart.ChartInfo { validdata = true, type = i == 0 ? OXMLDefinesExcel.ChartType.bar : OXMLDefinesExcel.ChartType.line, title = "題" + i, rowName = new[] { "A組" }, rowNameRef = new[] { "Sheet1!$A$2" }, colName = new[] { "国語", "数学" }, colNameRef = "Sheet1!$B$1:$C$1", value = new[,] { { "60", "75" } }, valueRef = new[] { "Sheet1!$B$2:$C$2" }, max = "80", min = "20" };
+                charts[i] = new ExcelChart.ChartInfo { validdata = true, type = i == 0 ? OXMLDefinesExcel.ChartType.bar : OXMLDefinesExcel.ChartType.line, title = "題" + i, rowName = new[] { "A組" }, rowNameRef = new[] { "Sheet1!$A$2" }, colName = new[] { "国語", "数学" }, colNameRef = "Sheet1!$B$1:$C$1", value = new[,] { { "60", "75" } }, valueRef = new[] { "Sheet1!$B$2:$C$2" }, max = "80", min = "20", colorChanged = true, color = new[] { "FF0000" } };
             }
             using (ExcelChart ec = new ExcelChart(file))
             {
@@ -167,7 +169,7 @@ namespace Tests.Library
             {
                 WorksheetPart ws = (WorksheetPart)doc.WorkbookPart.GetPartById("rId1");
                 Assert.Equal(ws.GetIdOfPart(ws.DrawingsPart), ws.Worksheet.GetFirstChild<Drawing>().Id);
-                Assert.Empty(new OpenXmlValidator().Validate(ws.DrawingsPart).Select(e => e.Description));
+                Assert.Empty(new OpenXmlPart[] { ws.DrawingsPart }.Concat(ws.DrawingsPart.ChartParts).SelectMany(p => new OpenXmlValidator().Validate(p)).Select(e => e.Path.PartUri + " " + e.Description));
                 string[] ids = ws.DrawingsPart.WorksheetDrawing.Descendants<C.ChartReference>().Select(c => c.Id.Value).ToArray();
                 Assert.Equal(new[] { "rId1", "rId2" }, ids);
                 C.ChartSpace bar = ((ChartPart)ws.DrawingsPart.GetPartById("rId1")).ChartSpace;

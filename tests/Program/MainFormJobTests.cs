@@ -135,13 +135,21 @@ namespace Tests.Program
             m.FileOpen(new[] { a, b });
             Grid.Rows[1].Cells["ColumnWaitAfterFinishReading"].Value = "7";
             Grid.Rows[1].Cells["ColumnActive"].Value = "False";
-            string[][] rows = Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()).ToArray();
+            Func<string[][]> Rows = () => Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()).ToArray();
+            string[][] rows = Rows();
 
             string jpl = Path.Combine(dir, "list.jpl");
             App.Answers.Enqueue(jpl);
             m.Call("ToolStripMenuItem_SavePlayList_Click");
             m.Call("buttonDeleteFile_Click");
             Assert.Equal(new[] { b }, Column("ColumnFilename"));
+
+            // 単一の .jpl のドロップはプレイリストを開く
+            DragEventArgs drag = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { jpl }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+            m.Call("MainForm_DragEnter", m, drag);
+            Assert.Equal(DragDropEffects.Copy, drag.Effect);
+            m.Call("MainForm_DragDrop", m, drag);
+            Assert.Equal(rows, Rows());
             App.Answers.Enqueue(DialogResult.Yes);
             m.Call("ToolStripMenuItem_DeleteFileAll_Click");
             Assert.Equal(0, Grid.Rows.Count);
@@ -150,7 +158,7 @@ namespace Tests.Program
 
             App.Answers.Enqueue(jpl);
             m.Call("ToolStripMenuItem_OpenPlayList_Click");
-            Assert.Equal(rows, Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()).ToArray());
+            Assert.Equal(rows, Rows());
 
             // 未保存のノートがあれば移動の前に確認する（キャンセルなら移動しない）
             App.Pump(() => m.fileInfo.filename == a);

@@ -699,6 +699,10 @@ namespace BraroNex.Forms
             {
                 FileOpen(files);
             }
+            else
+            {
+                Func.OpenPlayList2(dataGridViewPlayList, 2, files[0]);
+            }
         }
 
         /// <summary>
@@ -713,6 +717,13 @@ namespace BraroNex.Forms
                 // ドロップしたファイルを指定している場合
                 if (filePath.Length > 0)
                 {
+                    // 単一のプレイリストファイルはドロップ可能
+                    if (filePath.Length == 1 && Path.GetExtension(filePath[0]) == ".jpl")
+                    {
+                        e.Effect = DragDropEffects.Copy;
+                        return;
+                    }
+
                     foreach (string file in filePath)
                     {
                         // フォルダを指定している場合はドロップ可能

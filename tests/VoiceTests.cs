@@ -55,6 +55,8 @@ namespace Tests
             Assert.Equal("MS Gothic", caps[0].cap_fontname);
             Assert.Equal(Color.FromArgb(0, 0, 255).ToArgb(), caps[0].cap_cbcolor.ToArgb());
             Assert.Equal(0f, caps[1].cap_size);
+            VoiceControl.SplitReadText("<SCaption0>CBColor=bleu>字幕<SCaption1>", mode, ref caps, ref tags);
+            Assert.Equal(Color.Empty, caps[0].cap_cbcolor);     // 色でなければ指定なし
         }
 
         [Theory]

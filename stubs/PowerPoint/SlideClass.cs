@@ -182,7 +182,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 		public FillFormat Fill => this;
 		public TextEffectFormat TextEffect => this;
 		public TextFrame TextFrame => this;
-		public MediaFormat MediaFormat => this;
+		public MediaFormat MediaFormat => file != null ? this : throw new System.Runtime.InteropServices.COMException("メディアの図形ではありません");	// PowerPoint と同じくメディア以外では失敗する
 		public void UpgradeMedia()
 		{
 			// メディアはもとからメモリ上に埋め込み済み

@@ -66,6 +66,27 @@ namespace Tests.Program
             Restart();
             Assert.Equal(new[] { file }, Column("ColumnFilename"));
             Assert.Equal(new[] { "発表" }, Column("ColumnTitle"));
+
+            // SAPI・Speech Platform の声がひとつもなくても起動する
+            System.Reflection.FieldInfo[] voices = new[] { "System.Speech.Synthesis.SpeechSynthesizer", "Microsoft.Speech.Synthesis.SpeechSynthesizer" }
+                .Select(n => typeof(MainForm).Assembly.GetType(n).GetField("voices", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)).ToArray();
+            object[] installed = voices.Select(f => f.GetValue(null)).ToArray();
+            try
+            {
+                foreach (System.Reflection.FieldInfo f in voices)
+                {
+                    f.SetValue(null, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                }
+                Restart();
+                Assert.Empty(m.F<ComboBox>("comboBoxVS_SAPIVoice").Items);
+            }
+            finally
+            {
+                for (int i = 0; i < voices.Length; i++)
+                {
+                    voices[i].SetValue(null, installed[i]);
+                }
+            }
         }
 
         [Fact]
@@ -247,6 +268,8 @@ namespace Tests.Program
             m.F<ComboBox>("comboBoxParam").SelectedIndex = 0;
             m.Call("buttonInsertTag_Click");
             Assert.Equal("前<SAnime0>後", Note.Text);
+            m.F<ComboBox>("comboBoxTag").SelectedIndex = -1;    // 選択が外れても説明はそのまま
+            Assert.NotEqual("", m.F<TextBox>("textBoxTagDescription").Text);
 
             Note.Select(0, 1);
             m.Call("Cut_ToolStripMenuItem_Click");
@@ -409,6 +432,28 @@ namespace Tests.Program
             Assert.Equal(Microsoft.DirectX.AudioVideoPlayback.StateFlags.Stopped, m.ppt.F<Microsoft.DirectX.AudioVideoPlayback.Audio>("audio").State);
         }
 
+        [Fact]
+        public void Job07_SlideShow_NoteLessSlides_WaitSetTime_NextCancelsTheWait()
+        {
+            // 1 枚目と 3 枚目はノートなし（3 枚目にメディアでないクリック効果）、2 枚目は 3 秒ほど読む
+            string a = App.Pptx(Path.Combine(dir, "a.pptx"), "A", 1, "", new string('あ', 50), "");
+            Select(a, 1);
+            m.F<NumericUpDown>("numericUpDownSS_ViewSec").Value = 2;
+            m.F<NumericUpDown>("numericUpDownSS_StandSec").Value = 0;     // 読み終わり後はすぐ次へ
+            m.Call("buttonPlayFirst_Click");
+            MiniControlForm mini = m.ppt.F<MiniControlForm>("miniControlForm");
+            DateTime reading = DateTime.MaxValue;
+            m.vc.StartReading += (s, e) => reading = DateTime.Now;
+            mini.Call("buttonNext_Click");      // 1 枚目の待ち時間中に次へ
+            App.Pump(() => m.ppt.F<int>("currentSlidePos") == 3);
+            DateTime third = DateTime.Now;
+            Assert.True(third - reading > TimeSpan.FromSeconds(2.5), "2 枚目を読み終える前に進んだ");
+            App.Pump(() => mini.stopped);
+            Assert.True(DateTime.Now - third > TimeSpan.FromSeconds(1.8), "設定の待ち時間を待たなかった");
+            mini.Call("buttonExit_Click");
+            App.Pump(() => mini.IsDisposed);
+        }
+
         /// 終了して起動し直す
         private void Restart()
         {
@@ -432,10 +477,13 @@ namespace Tests.Program
             Assert.True(m.fileInfo.bgm);
 
             m.Call("buttonSS_TestPlay_Click");
-            Assert.Equal(Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running, m.audio.State);
+            Microsoft.DirectX.AudioVideoPlayback.Audio played = m.audio;
+            Assert.Equal(Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running, played.State);
+            m.F<NumericUpDown>("numericUpDownSS_Volume").Value = 30;    // 試聴中に音量を変えると元の曲は止まる
+            Assert.Equal(Microsoft.DirectX.AudioVideoPlayback.StateFlags.Stopped, played.State);
+            m.Call("buttonSS_TestPlay_Click");
             m.Call("buttonSS_TestStop_Click");
             Assert.Equal(Microsoft.DirectX.AudioVideoPlayback.StateFlags.Stopped, m.audio.State);
-            m.F<NumericUpDown>("numericUpDownSS_Volume").Value = 30;
             Assert.Equal("30", Convert.ToString(row["ColumnBGMVolume"].Value));
             Assert.Equal(30, m.fileInfo.bgmVolume);
             Assert.Equal((int)(-0.15 * 30 * 30 + 45 * 30 - 3000), m.audio.Volume);
@@ -547,11 +595,10 @@ namespace Tests.Program
         public void Job09_10_NumberInputs_AreChecked(string box, string text, string message)
         {
             string before = m.F<MaskedTextBox>(box).Text;
+            Func<double> stored = () => new double[] { m.voice_setting.so_fast, m.cvs_setting.cvs_resolution, m.cvs_setting.cvs_frames }[box == "maskedTextBoxVS_fast" ? 0 : box == "maskedTextBox_resolution" ? 1 : 2];
+            double old = stored();
             Assert.Equal(Tuple.Create(message, message != null), Validate(box, text));
-            if (message == null)
-            {
-                Assert.Equal(double.Parse(text), new double[] { m.voice_setting.so_fast, m.cvs_setting.cvs_resolution, m.cvs_setting.cvs_frames }[box == "maskedTextBoxVS_fast" ? 0 : box == "maskedTextBox_resolution" ? 1 : 2]);
-            }
+            Assert.Equal(message == null ? double.Parse(text) : old, stored());    // 正しくない値は設定されない
             Validate(box, before);  // 正しくない値のままでは画面を閉じられない
         }
 

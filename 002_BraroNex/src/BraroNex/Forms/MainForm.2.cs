@@ -45,7 +45,7 @@ namespace BraroNex.Forms
                 switch (result)
                 {
                     case DialogResult.Cancel:
-                        break;
+                        return;
 
                     case DialogResult.No:
                         break;
@@ -840,7 +840,11 @@ namespace BraroNex.Forms
                                         break;
                                 }
                             }
+                            if (bProcessCancel || bRecFailed)
+                                break;
                         }
+                        if (bProcessCancel || bRecFailed)
+                            break;
                     }
 
                     if (bProcessCancel || bRecFailed)

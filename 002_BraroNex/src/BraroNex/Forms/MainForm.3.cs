@@ -87,11 +87,11 @@ namespace BraroNex.Forms
                 DialogResult dr = f_dialog.ShowDialog();
                 if (dr == DialogResult.OK)
                 {
-                    // フォントサイズが36を超えたらエラー
+                    // フォントサイズが8～36でなければエラー
                     double d_font;
                     if (double.TryParse(f_dialog.Font.Size.ToString(), out d_font))
                     {
-                        if (d_font > 36)
+                        if (d_font < 8 || d_font > 36)
                         {
                             MessageBox.Show(this, "フォントサイズは8～36まで選択してください", "設定エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
@@ -164,9 +164,12 @@ namespace BraroNex.Forms
                     e.Cancel = true;
                 }
             }
-            //倍速プレイ値確定
-            voice_setting.so_fast = d_fast;
-            vc.SetVoiceFastMode(voice_setting.so_fast);
+            //倍速プレイ値確定（正しくない値は確定しない）
+            if (!e.Cancel)
+            {
+                voice_setting.so_fast = d_fast;
+                vc.SetVoiceFastMode(voice_setting.so_fast);
+            }
 
         }
 

@@ -205,7 +205,7 @@ namespace BraroNex.Forms
                     bool isReturn = false;
                     foreach (DictionaryEntry dicItem in dic)
                     {
-                        if (dicItem.Value == voiceItem.Value) { isReturn = true; break; }
+                        if (Equals(dicItem.Value, voiceItem.Value)) { isReturn = true; break; }
                     }
 
                     if (isReturn != true && (voiceItem.Value.ToString() != "SampleTTSVoice"))
@@ -258,7 +258,7 @@ namespace BraroNex.Forms
 						bool isReturn = false;
                         foreach (DictionaryEntry dicItem in dic)
                         {
-                            if (dicItem.Value == voiceItem.Value) { isReturn = true; break; }
+                            if (Equals(dicItem.Value, voiceItem.Value)) { isReturn = true; break; }
                         }
 
 
@@ -300,7 +300,10 @@ namespace BraroNex.Forms
             }
 
             comboBoxVS_SAPIVoice.DataSource = dic;
-            comboBoxVS_SAPIVoice.SelectedIndex = nCnt;
+            if (dic.Count > 0)  // 声がなければ選ばない
+            {
+                comboBoxVS_SAPIVoice.SelectedIndex = nCnt;
+            }
             comboBoxVS_SAPIVoice.EndUpdate();
             comboBoxVS_SAPIVoice.EndUpdate();
 
@@ -476,7 +479,7 @@ namespace BraroNex.Forms
             string[] files = System.Environment.GetCommandLineArgs();
             if (files.Length >= 2)
             {
-                string[] FileName = new string[files.Length];
+                string[] FileName = new string[files.Length - 1];
                 for (int i = 1; i < files.Length; i++)
                 {
                     FileName[i - 1] = files[i];

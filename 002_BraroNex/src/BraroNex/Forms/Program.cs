@@ -202,7 +202,7 @@ namespace BraroNex.Forms
 		#region comboBoxTag_SelectedIndexChanged(object sender, EventArgs e)
 		private void comboBoxTag_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (comboBoxTag.SelectedIndex < 0 && comboBoxTag.Items.Count <=0)
+			if (comboBoxTag.SelectedIndex < 0 || comboBoxTag.Items.Count <=0)
 			{
 				return;
 			}
@@ -354,6 +354,10 @@ namespace BraroNex.Forms
 						{
 							audio.Stop();
 						}
+						if (audio != null)
+						{
+							audio.Dispose();
+						}
 						audio = new Audio(ofd.FileName);
 						textBoxSS_BGMFilename.Text = ofd.FileName;
 						numericUpDownSS_Volume.Enabled = true;
@@ -426,6 +430,11 @@ namespace BraroNex.Forms
 			{
 				try
 				{
+					if (audio != null)	// 試聴中の曲は止めて解放する
+					{
+						audio.Stop();
+						audio.Dispose();
+					}
 					audio = new Audio(bgmfilename);
 					int vol;
 					if (int.TryParse(numericUpDownSS_Volume.Value.ToString(), out vol))
@@ -505,6 +514,12 @@ namespace BraroNex.Forms
 			{
 				try
 				{
+					if (audio != null)	// 前の行の曲は止めて解放する
+					{
+						audio.Stop();
+						audio.Dispose();
+					}
+					audio = null;
 					audio = new Audio(bgmfilename);
 					double volume_pow = (-0.15 * bgmvolume * bgmvolume + 45 * bgmvolume - 3000);
 					audio.Volume = (int)volume_pow;
@@ -719,7 +734,9 @@ namespace BraroNex.Forms
 		{
 			if (buttonVS_DefaultVoiceTestPlay.Enabled)
 			{
-				e.Graphics.FillRectangle(new SolidBrush(buttonVS_DefaultVoiceTestPlay.BackColor), 0, 0, buttonVS_DefaultVoiceTestPlay.Width, buttonVS_DefaultVoiceTestPlay.Height);
+				SolidBrush brush = new SolidBrush(buttonVS_DefaultVoiceTestPlay.BackColor);
+				e.Graphics.FillRectangle(brush, 0, 0, buttonVS_DefaultVoiceTestPlay.Width, buttonVS_DefaultVoiceTestPlay.Height);
+				brush.Dispose();
 				System.Drawing.Image image = System.Drawing.Image.FromFile(@"Resources\Button_Play.png");
 				e.Graphics.DrawImage(image, 2, 4, image.Width, image.Height);
 				image.Dispose();
@@ -731,7 +748,9 @@ namespace BraroNex.Forms
 		{
 			if (buttonVS_SAPIVoiceTestPlay.Enabled)
 			{
-				e.Graphics.FillRectangle(new SolidBrush(buttonVS_SAPIVoiceTestPlay.BackColor), 0, 0, buttonVS_SAPIVoiceTestPlay.Width, buttonVS_SAPIVoiceTestPlay.Height);
+				SolidBrush brush = new SolidBrush(buttonVS_SAPIVoiceTestPlay.BackColor);
+				e.Graphics.FillRectangle(brush, 0, 0, buttonVS_SAPIVoiceTestPlay.Width, buttonVS_SAPIVoiceTestPlay.Height);
+				brush.Dispose();
 				System.Drawing.Image image = System.Drawing.Image.FromFile(@"Resources\Button_Play.png");
 				e.Graphics.DrawImage(image, 2, 4, image.Width, image.Height);
 				image.Dispose();
@@ -966,7 +985,10 @@ namespace BraroNex.Forms
 					e.Cancel = true;
 				}
 			}
-			cvs_setting.cvs_resolution = resolution;
+			if (!e.Cancel)	// 正しくない値は設定しない
+			{
+				cvs_setting.cvs_resolution = resolution;
+			}
 		}
         #endregion
         #region maskedTextBox_frames_TypeValidationCompleted(object sender, TypeValidationEventArgs e)
@@ -986,7 +1008,10 @@ namespace BraroNex.Forms
 					e.Cancel = true;
 				}
 			}
-			cvs_setting.cvs_frames = frames;
+			if (!e.Cancel)	// 正しくない値は設定しない
+			{
+				cvs_setting.cvs_frames = frames;
+			}
 		}
 		#endregion
 		#endregion

@@ -35,6 +35,7 @@ namespace BraroNex.Functions
                 f.BackgroundImage = bitmap;
                 GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap);
                 f.Region = new Region(graphicsPath);
+                graphicsPath.Dispose();
             }
             else if (control is Button)
             {
@@ -44,6 +45,7 @@ namespace BraroNex.Functions
                 b.BackgroundImage = bitmap;
                 GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap);
                 b.Region = new Region(graphicsPath);
+                graphicsPath.Dispose();
             }
         }
         /// <summary>  

@@ -14,14 +14,15 @@ namespace BraroNex.Functions
             if (IncludeWithColumnHeader)
             {
                 dg.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithAutoHeaderText;
-                tmp = dg.GetClipboardContent().GetText();
+                tmp = dg.GetClipboardContent()?.GetText() ?? "";    // 選択がなければ空
             }
             else
             {
                 dg.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
-                tmp = dg.GetClipboardContent().GetText();
+                tmp = dg.GetClipboardContent()?.GetText() ?? "";    // 選択がなければ空
             }
-            Clipboard.SetText(tmp);
+            if (tmp != "")
+                Clipboard.SetText(tmp);
 
             dg.ClipboardCopyMode = ccm;
         }
@@ -62,7 +63,8 @@ namespace BraroNex.Functions
                 {
                     if (j + cIndex >= dg.Columns.Count)
                         break;
-                    dg[j + cIndex, i + rIndex].Value = work[i, j].ToString();
+                    if (!dg[j + cIndex, i + rIndex].ReadOnly || WriteReadOnly)
+                        dg[j + cIndex, i + rIndex].Value = work[i, j].ToString();
                 }
             }
         }
@@ -229,7 +231,7 @@ namespace BraroNex.Functions
 
                     if (stockFlag)
                     {
-                        rtmp = rtmp + rll;
+                        rtmp = rtmp + rll + "\n";   // セル内の改行
                         continue;
                     }
 

@@ -54,7 +54,15 @@ namespace BraroNex.Functions
             {
                 if (Directory.Exists(file))
                 {
-                    string[] found = Directory.GetFiles(file, "*", SearchOption.AllDirectories);
+                    string[] found;
+                    try
+                    {
+                        found = Directory.GetFiles(file, "*", SearchOption.AllDirectories);
+                    }
+                    catch (Exception)
+                    {
+                        continue;   // 読めないフォルダを含むフォルダは追加しない
+                    }
                     Array.Sort(found);
                     foreach (string f in found)
                     {

@@ -344,14 +344,14 @@ namespace BraroNex.Functions
                     string[] fields = parser.ReadFields();
                     if (fields.Length == 8 )
                     {
-                        if(fields[6] == "ON" )
+                        if(fields[7] == "ON" )
                         {
-                            fields[6] = "True";
+                            fields[7] = "True";
                         }
 
-                        if(fields[6] == "OFF" )
+                        if(fields[7] == "OFF" )
                         {
-                            fields[6] = "False";
+                            fields[7] = "False";
                         }
 
                         itemArray.Add(fields);

@@ -102,6 +102,14 @@ namespace BraroNex.Functions
             }
             catch (Exception)
             {
+                // 書き出しに失敗してもプレゼンテーションは閉じる
+                try
+                {
+                    presentation.Close();
+                }
+                catch (Exception)
+                {
+                }
             }
 
             try

@@ -34,6 +34,10 @@ namespace BraroNex.Functions
             set
             {
                 this.pushed = value;
+                if (value && imagePushed != null)
+                {
+                    this.Image = imagePushed;   // 押された状態の画像を表示する
+                }
             }
         }
 
@@ -182,7 +186,7 @@ namespace BraroNex.Functions
                     //ボタン内にあればImagePushedMouseEnterを出力
                     if (this.ClientRectangle.Contains(pos))
                     {
-                        this.Image = imagePushedMouseEnter;
+                        this.Image = imagePushedMouseEnter ?? imagePushed;
                     }
                     else
                     {
@@ -197,7 +201,7 @@ namespace BraroNex.Functions
                 //ボタン内にあればImageMouseEnterを出力
                 if (this.ClientRectangle.Contains(pos))
                 {
-                    this.Image = imageMouseEnter;
+                    this.Image = imageMouseEnter ?? imageNormal;
                 }
                 else
                 {

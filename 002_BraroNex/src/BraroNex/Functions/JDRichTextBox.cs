@@ -30,7 +30,7 @@ namespace BraroNex.Functions
                     p2.Y = 0;
                 if (p2.X < 0)
                     p2.X = 0;
-                Point SendP = value;
+                Point SendP = p2;
                 SendP.Y = p2.Y;
                 Point pBack = value;
                 Win32API.User32.SendEmSetScrollPosMessage(Handle, 1246, 0, out SendP);
@@ -41,7 +41,7 @@ namespace BraroNex.Functions
                 {
                     if (pBack.Y > p2.Y)
                     {
-                        SendP.Y -= (pBack.Y - p2.Y) / 2 - 1;
+                        SendP.Y -= (pBack.Y - p2.Y) / 2 + 1;
                     }
                     else if (pBack.Y < p2.Y)
                     {

@@ -37,7 +37,7 @@ namespace BraroNex.Functions
             //Ctrl+Vのときは挙動を変更
             if (e.KeyCode == System.Windows.Forms.Keys.V &&
                 e.Control &&
-                Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
+                Clipboard.GetDataObject()?.GetDataPresent(DataFormats.Text) == true)
             {
                 this.PastePlainText();
                 e.Handled = true;

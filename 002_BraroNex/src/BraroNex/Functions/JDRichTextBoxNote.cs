@@ -79,6 +79,7 @@ namespace BraroNex.Functions
                         //見つからなかったら失敗
                         if (i1 < 0)
                         {
+                            this.ResumeLayout();
                             this.SelectionChanged += new System.EventHandler(this.JDRichTextBoxNote_SelectionChanged);
                             return;
                         }
@@ -91,6 +92,7 @@ namespace BraroNex.Functions
                         //見つからなかったら失敗
                         if (i2 >= this.Text.Length)
                         {
+                            this.ResumeLayout();
                             this.SelectionChanged += new System.EventHandler(this.JDRichTextBoxNote_SelectionChanged);
                             return;
                         }

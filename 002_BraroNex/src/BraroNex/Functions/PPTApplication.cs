@@ -204,12 +204,16 @@ namespace BraroNex.Functions
 			try{
 				if(presentation.SlideShowWindow.View.CurrentShowPosition + iOffset > presentation.Slides.Count){
 					SlideShowFinish();
+					return;	// 最後のスライドの後: 読むスライドはない
 				}
 			}catch(Exception){}
 
 			if(timerWaitNextSlide.Enabled){
 				timerWaitNextSlide.Stop();
 			}
+			// ノートのないスライドの待ち時間中に次へ進んだときは、その待ちを止める
+			timerPause.Stop();
+			timerPause.Elapsed -= new ElapsedEventHandler(timerPause_Elapsed);
 			currentSlidePos = Wn.View.CurrentShowPosition + iOffset;
 			
 			mainForm.vc.captionPosition = 0;
@@ -228,7 +232,9 @@ namespace BraroNex.Functions
 					miniControlForm.Stop();
 					long waitsec = mainForm.sss_setting.sss_view_min_when_note_is_null * 60 + mainForm.sss_setting.sss_view_sec_when_note_is_null;
 					if(anime_count > 0 && Func.GetPowerPointVersion() != Defines.OfficeVersion.Ver2007){
-						waitsec = (long)presentation.Slides[currentSlidePos].TimeLine.MainSequence[1].Shape.MediaFormat.Length / 1000;
+						try{
+							waitsec = (long)presentation.Slides[currentSlidePos].TimeLine.MainSequence[1].Shape.MediaFormat.Length / 1000;
+						}catch(Exception){}	// 最初のアニメーションがメディアでなければ設定の待ち時間
 					}
 					if(waitsec > 0){
 						timerPause.Interval = waitsec * 1000;
@@ -382,7 +388,9 @@ namespace BraroNex.Functions
 					Microsoft.Office.Core.MsoTriState.msoFalse,
 					Microsoft.Office.Core.MsoTriState.msoFalse,
 					visible);
-			}catch(Exception){}
+			}catch(Exception){
+				presentation = null;	// 開けなかった: 前のファイルを使わない
+			}
 		}
 
 		/// <summary>
@@ -550,6 +558,9 @@ namespace BraroNex.Functions
 				}catch(Exception){}
 				BraroNex.Win32API.User32.WakeupWindow(new IntPtr(presentation.SlideShowWindow.HWND));
 			}catch(Exception){
+				mainForm.vc.AllFinished -= new EventHandler(vc_AllFinished);
+				mainForm.vc.StartReading -= new VoiceControl.VoiceControlEventHandler(vc_StartReading);
+				mainForm.vc.NextSlideByTag -= new VoiceControl.VoiceControlEventHandler(vc_NextSlideByTag);
 				if(!miniControlNotHide)
 				{
 					miniControlForm.SlideShowEnd();
@@ -559,6 +570,9 @@ namespace BraroNex.Functions
 			}
 				
 			if(savei.bgm){
+				if(audio != null){
+					audio.Dispose();	// 前のスライドショーのBGM
+				}
 				audio = new Audio(savei.bgmFilename);
 				int x = savei.bgmVolume;
 				audio.Volume = (int)(-0.15 * x * x + 45 * x - 3000);

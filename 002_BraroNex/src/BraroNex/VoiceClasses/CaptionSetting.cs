@@ -33,7 +33,10 @@ namespace BraroNex.VoiceClasses
 					case "Size": float.TryParse(value, out cap_size); break;
 					case "Height": int.TryParse(value, out cap_height); break;
 					case "FontName": cap_fontname = value.Trim('\''); break;
-					case "CBColor": cap_cbcolor = ColorTranslator.FromHtml(value); break;
+					case "CBColor":
+						try { cap_cbcolor = ColorTranslator.FromHtml(value); }
+						catch (System.Exception) { }	// 色でなければ指定なし
+						break;
 				}
 			}
 		}

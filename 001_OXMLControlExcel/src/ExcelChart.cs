@@ -707,6 +707,10 @@ namespace OXMLControl.Excel
                     return false;
                 }
 
+                if (worksheetPart.DrawingsPart != null)
+                {
+                    throw new Exception("Drawings Part already exists on this sheet");
+                }
                 XmlNode newNode = worksheetXml.CreateElement("drawing", OXMLDefinesExcel.NameSpace.worksheet);
                 newNode.Attributes.Append(worksheetXml.CreateAttribute("r:id", OXMLDefinesExcel.NameSpace.relationships));
                 newNode.Attributes["r:id"].Value = rid;

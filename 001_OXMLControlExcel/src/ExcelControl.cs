@@ -112,6 +112,20 @@ namespace OXMLControl.Excel
 
             return 0;
         }
+
+        /// <summary>
+        /// 文字列をXPathの文字列リテラルにする（シート名の「'」でXPathが変わらないように）
+        /// </summary>
+        /// <param name="text"></param>
+        /// <returns></returns>
+        protected static string XPathLiteral(string text)
+        {
+            if (text == null || !text.Contains("'"))
+            {
+                return "'" + text + "'";
+            }
+            return "concat('" + text.Replace("'", "',\"'\",'") + "')";
+        }
         
         
         
@@ -200,7 +214,7 @@ namespace OXMLControl.Excel
                 xnm.AddNamespace("w", OXMLDefinesExcel.NameSpace.worksheet);
                 xnm.AddNamespace("r", OXMLDefinesExcel.NameSpace.relationships);
 
-                string xpath = string.Format("//d:sheet[@name='{0}']", oldSheetName);
+                string xpath = string.Format("//d:sheet[@name={0}]", XPathLiteral(oldSheetName));
 
                 XmlNode sheet = blanktXmlDocument.SelectSingleNode(xpath, xnm);
                 if (sheet == null)
@@ -229,6 +243,8 @@ namespace OXMLControl.Excel
 
         /// <summary>
         /// excelシート名からworksheetpartを選択
+        /// 返すworksheetpartのドキュメントは開いたままなので、使い終わったら呼び出し元が
+        /// worksheetPart.OpenXmlPackage.Dispose()で保存して閉じる
         /// </summary>
         /// <param name="sheetName"></param>
         /// <returns></returns>
@@ -236,9 +252,10 @@ namespace OXMLControl.Excel
         protected WorksheetPart GetWorkSheetPart(string sheetName)
         {
             WorksheetPart worksheetPart = null;
+            SpreadsheetDocument document = null;
             try
             {
-                using (SpreadsheetDocument document = SpreadsheetDocument.Open(myFileName, true))
+                document = SpreadsheetDocument.Open(myFileName, true);
                 {
                     // --- /xl/workbook.xml
                     WorkbookPart workbookPart = document.WorkbookPart;
@@ -251,7 +268,7 @@ namespace OXMLControl.Excel
                     xnm.AddNamespace("d", blanktXmlDocument.DocumentElement.NamespaceURI);
                     xnm.AddNamespace("w", OXMLDefinesExcel.NameSpace.worksheet);
 
-                    string xpath = string.Format("//d:sheet[@name='{0}']", sheetName);
+                    string xpath = string.Format("//d:sheet[@name={0}]", XPathLiteral(sheetName));
 
                     XmlNode sheet = blanktXmlDocument.SelectSingleNode(xpath, xnm);
                     if (sheet != null)
@@ -270,6 +287,11 @@ namespace OXMLControl.Excel
             catch (Exception)
             { 
                 
+            }
+            // 見つからない場合はここで閉じる
+            if (worksheetPart == null && document != null)
+            {
+                document.Dispose();
             }
             
             return worksheetPart;
@@ -587,7 +609,7 @@ namespace OXMLControl.Excel
                     xnmOB.AddNamespace("d", xmlDocument.DocumentElement.NamespaceURI);
                     xnmOB.AddNamespace("w", OXMLDefinesExcel.NameSpace.worksheet);
 
-                    string xpath = string.Format("//d:sheet[@name='{0}']", sheetName);
+                    string xpath = string.Format("//d:sheet[@name={0}]", XPathLiteral(sheetName));
 
                     XmlNode sheet = xmlDocument.SelectSingleNode(xpath, xnmOB);
                     if (sheet != null)
@@ -770,7 +792,11 @@ namespace OXMLControl.Excel
                                         }
                                     }
                                     row.AppendChild(cell2);
-                                    sheetData.AppendChild(row);
+                                    // 新しい行だけ、行番号の順の位置に入れる（既にある行は動かさない）
+                                    if (row.ParentNode == null)
+                                    {
+                                        sheetData.InsertBefore(row, sheetData.SelectSingleNode(string.Format("w:row[@r > {0}]", rowKey1), xnmOB));
+                                    }
 
                                     if (cell[rArray, cArray].formula.Length > 0)
                                     {
@@ -854,7 +880,7 @@ namespace OXMLControl.Excel
                     xnmOB.AddNamespace("d", xmlDocument.DocumentElement.NamespaceURI);
                     xnmOB.AddNamespace("w", OXMLDefinesExcel.NameSpace.worksheet);
 
-                    string xpath = string.Format("//d:sheet[@name='{0}']", sheetName);
+                    string xpath = string.Format("//d:sheet[@name={0}]", XPathLiteral(sheetName));
 
                     XmlNode sheet = xmlDocument.SelectSingleNode(xpath, xnmOB);
                     if (sheet != null)
@@ -1214,7 +1240,7 @@ namespace OXMLControl.Excel
                     xnmOB.AddNamespace("d", xmlDocument.DocumentElement.NamespaceURI);
                     xnmOB.AddNamespace("w", OXMLDefinesExcel.NameSpace.worksheet);
 
-                    string xpath = string.Format("//d:sheet[@name='{0}']", sheetName);
+                    string xpath = string.Format("//d:sheet[@name={0}]", XPathLiteral(sheetName));
 
                     XmlNode sheet = xmlDocument.SelectSingleNode(xpath, xnmOB);
                     if (sheet != null)
@@ -1243,7 +1269,9 @@ namespace OXMLControl.Excel
                                 mergeCells = xmlSheetDocument.CreateElement("mergeCells", OXMLDefinesExcel.NameSpace.worksheet);
                                 mergeCells.Attributes.Append(xmlSheetDocument.CreateAttribute("count"));
                                 mergeCells.Attributes["count"].Value = "0";
-                                xmlSheets.InsertAfter(mergeCells, xmlSheets["sheetData", OXMLDefinesExcel.NameSpace.worksheet]);
+                                // sheetDataとその後に決まった要素（sheetProtection、autoFilterなど）の後に入れる
+                                XmlNodeList prevNodes = xmlSheets.SelectNodes("w:sheetData|w:sheetCalcPr|w:sheetProtection|w:protectedRanges|w:scenarios|w:autoFilter|w:sortState|w:dataConsolidate|w:customSheetViews", xnmOB);
+                                xmlSheets.InsertAfter(mergeCells, prevNodes[prevNodes.Count - 1]);
                             }
 
                             XmlNode newSheet = xmlSheetDocument.CreateElement("mergeCell", OXMLDefinesExcel.NameSpace.worksheet);
@@ -1261,7 +1289,6 @@ namespace OXMLControl.Excel
                             else
                             {
                                 Int64 count = mergeCells.ChildNodes.Count;
-                                count += 1;
                                 mergeCells.Attributes.Append(xmlSheetDocument.CreateAttribute("count"));
                                 mergeCells.Attributes["count"].Value = count.ToString();
                             }
@@ -1305,7 +1332,7 @@ namespace OXMLControl.Excel
                     xnmOB.AddNamespace("d", xmlDocument.DocumentElement.NamespaceURI);
                     xnmOB.AddNamespace("w", OXMLDefinesExcel.NameSpace.worksheet);
 
-                    string xpath = string.Format("//d:sheet[@name='{0}']", sheetName);
+                    string xpath = string.Format("//d:sheet[@name={0}]", XPathLiteral(sheetName));
 
                     XmlNode sheet = xmlDocument.SelectSingleNode(xpath, xnmOB);
                     if (sheet != null)
@@ -1407,7 +1434,7 @@ namespace OXMLControl.Excel
             }
             catch (Exception)
             {
-
+                return null;
             }
             return sheetNameList[num].ToString();
         }
@@ -1451,7 +1478,7 @@ namespace OXMLControl.Excel
                     }
                     else
                     {
-                        sheetNodeList = workbookXmlDocument.SelectNodes(string.Format("//d:sheet[@name='{0}']", sheetName), xnm);
+                        sheetNodeList = workbookXmlDocument.SelectNodes(string.Format("//d:sheet[@name={0}]", XPathLiteral(sheetName)), xnm);
 
                     }
 
@@ -1516,6 +1543,11 @@ namespace OXMLControl.Excel
                                                 }
                                             }
                                         }
+                                        // 数値・式などのセルは<v>の値
+                                        else if (value != null)
+                                        {
+                                            cellList.Add(new DictionaryEntry(cellRange, value.InnerText));
+                                        }
                                     }
                                 }
                             }
@@ -1525,7 +1557,7 @@ namespace OXMLControl.Excel
             }
             catch (Exception)
             {
-
+                return null;
             }
 
             return cellList;

@@ -14,8 +14,9 @@ namespace OXMLControl.Excel
             int returnVal = 0;
             for (int i = 0; i < data.Length; i++)
             {
-                //要素にデータがない場合は飛ばしたいので
-                if (data[i] != null && data[i] != "")
+                //要素にデータがない場合、数値でない場合は飛ばしたいので(SumFと同じく)
+                int converrtVal;
+                if (data[i] != null && data[i] != "" && int.TryParse(data[i], out converrtVal))
                 {
                     returnVal++;
                 }
@@ -77,6 +78,12 @@ namespace OXMLControl.Excel
                 return -1;
             }
 
+            //対のデータ数が違う場合はエラー
+            if (type == 1 && data1.Length != data2.Length)
+            {
+                return -1;
+            }
+
             //t値を求める変数
             double tVal = 0;
 
@@ -100,8 +107,8 @@ namespace OXMLControl.Excel
                 //誤字、NULL値のあるデータはカウントに含まれないので注意(MS計算を参考)
                 for (int i = 0; i < data1.Length; i++)
                 {
-                    if (data1[i] != null && data1[i] != "" &&
-                        data2[i] != null && data2[i] != "")
+                    if (data1[i] != null && data1[i] != "" && int.TryParse(data1[i], out _) &&
+                        data2[i] != null && data2[i] != "" && int.TryParse(data2[i], out _))
                     {
 
                         int data1_val = System.Convert.ToInt32(data1[i]);
@@ -112,6 +119,11 @@ namespace OXMLControl.Excel
                         dataCount = dataCount + 1;
                     }
                 }
+                //対のデータが2組ない場合は、分散が出ないのでエラー
+                if (dataCount < 2)
+                {
+                    return -1;
+                }
                 //全体的な差の平均
                 Ave = SumVal / dataCount;
 
@@ -119,8 +131,8 @@ namespace OXMLControl.Excel
                 //分散を求める
                 for (int i = 0; i < data1.Length; i++)
                 {
-                    if (data1[i] != null && data1[i] != "" &&
-                       data2[i] != null && data2[i] != "")
+                    if (data1[i] != null && data1[i] != "" && int.TryParse(data1[i], out _) &&
+                       data2[i] != null && data2[i] != "" && int.TryParse(data2[i], out _))
                     {
                         int data1_val = System.Convert.ToInt32(data1[i]);
                         int data2_val = System.Convert.ToInt32(data2[i]);
@@ -152,7 +164,7 @@ namespace OXMLControl.Excel
 
                 for (int i = 0; i < data1.Length; i++)
                 {
-                    if (data1[i] != null && data1[i] != "")
+                    if (data1[i] != null && data1[i] != "" && int.TryParse(data1[i], out _))
                     {
                         int data1_val = System.Convert.ToInt32(data1[i]);
                         SumVal1 = SumVal1 + data1_val;
@@ -162,7 +174,7 @@ namespace OXMLControl.Excel
 
                 for (int i = 0; i < data2.Length; i++)
                 {
-                    if (data2[i] != null && data2[i] != "")
+                    if (data2[i] != null && data2[i] != "" && int.TryParse(data2[i], out _))
                     {
                         int data2_val = System.Convert.ToInt32(data2[i]);
                         SumVal2 = SumVal2 + data2_val;
@@ -172,7 +184,7 @@ namespace OXMLControl.Excel
 
                 for (int i = 0; i < data1.Length; i++)
                 {
-                    if (data1[i] != null && data1[i] != "")
+                    if (data1[i] != null && data1[i] != "" && int.TryParse(data1[i], out _))
                     {
                         int data1_val = System.Convert.ToInt32(data1[i]);
                         Dev1 = Dev1 + (data1_val-Ave1)*(data1_val - Ave1);
@@ -181,18 +193,18 @@ namespace OXMLControl.Excel
 
                 for (int i = 0; i < data2.Length; i++)
                 {
-                    if (data2[i] != null && data2[i] != "")
+                    if (data2[i] != null && data2[i] != "" && int.TryParse(data2[i], out _))
                     {
                         int data2_val = System.Convert.ToInt32(data2[i]);
                         Dev2 = Dev2 + (data2_val - Ave2) * (data2_val - Ave2);
                     }
                 }
 
-                double TmpVal = (data1.Length-1)*(Dev1 / (data1.Length-1))+(data2.Length-1)*(Dev2/(data2.Length-1));
+                double TmpVal = (count1-1)*(Dev1 / (count1-1))+(count2-1)*(Dev2/(count2-1));
 
-                df = data1.Length + data2.Length-2;
+                df = count1 + count2-2;
 
-                double Tmpsqrt = (Math.Sqrt((TmpVal / df) * ((1.0 / data1.Length) + (1.0 / data2.Length))));
+                double Tmpsqrt = (Math.Sqrt((TmpVal / df) * ((1.0 / count1) + (1.0 / count2))));
                 tVal = Math.Abs(Ave1 - Ave2) / Tmpsqrt;
 
             }

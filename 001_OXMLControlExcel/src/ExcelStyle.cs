@@ -129,6 +129,8 @@ namespace OXMLControl.Excel
                         fonts = stylesXmlDoc.CreateElement("fonts", NameSpace.worksheet);
                         fonts.Attributes.Append(stylesXmlDoc.CreateAttribute("count"));
                         fonts.Attributes["count"].Value = "0";
+                        //スタイルシートの決まった順の位置に入れる//
+                        stylesXmlDoc.DocumentElement.InsertBefore(fonts, stylesXmlDoc.DocumentElement.SelectSingleNode(@"w:fills|w:borders|w:cellStyleXfs|w:cellXfs|w:cellStyles|w:dxfs|w:tableStyles|w:colors|w:extLst", xmlNamespaceManager));
                     }
                     //fontを成形する//
                     XmlNode newFont = stylesXmlDoc.CreateElement("font", NameSpace.worksheet);
@@ -192,7 +194,7 @@ namespace OXMLControl.Excel
                     }
                     XmlNode newSize = stylesXmlDoc.CreateElement("sz",NameSpace.worksheet);
                     newSize.Attributes.Append(stylesXmlDoc.CreateAttribute("val"));
-                    newSize.Attributes["val"].Value = style.sz.ToString();
+                    newSize.Attributes["val"].Value = style.sz.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     newFont.AppendChild(newSize);
                     if (style.u != "")
                     {
@@ -222,7 +224,6 @@ namespace OXMLControl.Excel
                     else
                     {
                         int newcount = fonts.ChildNodes.Count;
-                        newcount = newcount + 1;
                         fonts.Attributes.Append(stylesXmlDoc.CreateAttribute("count"));
                         fonts.Attributes["count"].Value = newcount.ToString();
                         Result = newcount - 1;
@@ -263,6 +264,8 @@ namespace OXMLControl.Excel
                         borders = stylesXmlDoc.CreateElement("borders", NameSpace.worksheet);
                         borders.Attributes.Append(stylesXmlDoc.CreateAttribute("count"));
                         borders.Attributes["count"].Value = "0";
+                        //スタイルシートの決まった順の位置に入れる//
+                        stylesXmlDoc.DocumentElement.InsertBefore(borders, stylesXmlDoc.DocumentElement.SelectSingleNode(@"w:cellStyleXfs|w:cellXfs|w:cellStyles|w:dxfs|w:tableStyles|w:colors|w:extLst", xmlNamespaceManager));
                     }
 
                     //boderを成形する//
@@ -394,7 +397,6 @@ namespace OXMLControl.Excel
                     else
                     {
                         int newcount = borders.ChildNodes.Count;
-                        newcount = newcount + 1;
                         borders.Attributes.Append(stylesXmlDoc.CreateAttribute("count"));
                         borders.Attributes["count"].Value = newcount.ToString();
                         Result = newcount - 1;
@@ -442,6 +444,8 @@ namespace OXMLControl.Excel
                         cellXfs = stylesXmlDoc.CreateElement("cellXfs", NameSpace.worksheet);
                         cellXfs.Attributes.Append(stylesXmlDoc.CreateAttribute("count"));
                         cellXfs.Attributes["count"].Value = "0";
+                        //スタイルシートの決まった順の位置に入れる//
+                        stylesXmlDoc.DocumentElement.InsertBefore(cellXfs, stylesXmlDoc.DocumentElement.SelectSingleNode(@"w:cellStyles|w:dxfs|w:tableStyles|w:colors|w:extLst", xmlNamespaceManager));
                     }
                     //xfを成形する//
                     XmlNode newCellXf = stylesXmlDoc.CreateElement("xf", NameSpace.worksheet);
@@ -546,7 +550,6 @@ namespace OXMLControl.Excel
                     else
                     {
                         int newcount = cellXfs.ChildNodes.Count;
-                        newcount = newcount + 1;
                         cellXfs.Attributes.Append(stylesXmlDoc.CreateAttribute("count"));
                         cellXfs.Attributes["count"].Value = newcount.ToString();
                         Result = newcount - 1;
@@ -599,6 +602,8 @@ namespace OXMLControl.Excel
                         fills = stylesXmlDoc.CreateElement("fills", NameSpace.worksheet);
                         fills.Attributes.Append(stylesXmlDoc.CreateAttribute("count"));
                         fills.Attributes["count"].Value = "0";
+                        //スタイルシートの決まった順の位置に入れる//
+                        stylesXmlDoc.DocumentElement.InsertBefore(fills, stylesXmlDoc.DocumentElement.SelectSingleNode(@"w:borders|w:cellStyleXfs|w:cellXfs|w:cellStyles|w:dxfs|w:tableStyles|w:colors|w:extLst", xmlNamespaceManager));
                     }
                     //fillを成形する//
                     XmlNode newFill = stylesXmlDoc.CreateElement("fill", NameSpace.worksheet);
@@ -657,7 +662,6 @@ namespace OXMLControl.Excel
                     else
                     {
                         int newcount = fills.ChildNodes.Count;
-                        newcount = newcount + 1;
                         fills.Attributes.Append(stylesXmlDoc.CreateAttribute("count"));
                         fills.Attributes["count"].Value = newcount.ToString();
                         Result = newcount - 1;
@@ -697,6 +701,11 @@ namespace OXMLControl.Excel
             if (fill != null)
             {
                 FillIndex = this.AddFillToStylePart(fill);
+            }
+            //フォント・罫線・塗りつぶしの追加に失敗した場合はエラー
+            if ((font != null && FontIndex < 0) || (border != null && BorderIndex < 0) || (fill != null && FillIndex < 0))
+            {
+                return -1;
             }
             StyleXf style = new StyleXf();
             style.fontId = FontIndex;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
@@ -31,6 +32,12 @@ namespace Tests.Library
             Assert.Empty(new OpenXmlValidator().Validate(doc).Where(e => !e.Path.XPath.EndsWith(ignore)).Select(e => e.Path.XPath + " " + e.Description));
         }
 
+        class PartReader : ExcelControl
+        {
+            public PartReader(string file) : base(file) { }
+            public WorksheetPart Part(string sheetName) { return GetWorkSheetPart(sheetName); }
+        }
+
         [Fact]
         public void BlankBook_AddRenameAndListSheets()
         {
@@ -45,6 +52,10 @@ namespace Tests.Library
                 Assert.True(ec.OpenPackage());    // 読んだ後はSDKがパッケージを閉じる
                 Assert.Equal("集計", ec.GetSheetName(1));
             }
+            Assert.Null(new PartReader(file).Part("なし"));
+            WorksheetPart part = new PartReader(file).Part("集計");    // 開いたまま返り、呼び出し元が閉じる
+            Assert.NotNull(part.Worksheet.GetFirstChild<SheetData>());
+            part.OpenXmlPackage.Dispose();
             using (SpreadsheetDocument doc = SpreadsheetDocument.Open(file, false))
             {
                 AssertValid(doc);
@@ -67,15 +78,17 @@ namespace Tests.Library
                 cells[1, 0].value = "10";
                 cells[1, 1].value = "2.5";
                 ec.SetValueToCellRange("Sheet1", "B2", cells);
+                ExcelCell[,] d2 = { { new ExcelCell { type = ExcelControl.WRITE_TYPE_NUMBER, value = "4" } } };
+                ec.SetValueToCellRange("Sheet1", "D2", d2);    // 既にある行に書く
 
                 ec.OpenPackage();
-                list = ec.GetCellListExcel("Sheet1");    // 文字列のセル: 番地と値
+                list = ec.GetCellListExcel("Sheet1");    // セルの番地と値
             }
-            Assert.Equal(new[] { "B2=りんご", "C2=みかん" }, list.Cast<DictionaryEntry>().Select(e => e.Key + "=" + e.Value));
+            Assert.Equal(new[] { "B2=りんご", "C2=みかん", "D2=4", "B3=10", "C3=2.5" }, list.Cast<DictionaryEntry>().Select(e => e.Key + "=" + e.Value));
             using (SpreadsheetDocument doc = SpreadsheetDocument.Open(file, false))
             {
                 AssertValid(doc);
-                Assert.Equal(new[] { "B3=10", "C3=2.5" }, Sheet(doc, "Sheet1").Descendants<Cell>().Where(c => c.DataType == null).Select(c => c.CellReference + "=" + c.CellValue.Text));
+                Assert.Equal(new[] { "D2=4", "B3=10", "C3=2.5" }, Sheet(doc, "Sheet1").Descendants<Cell>().Where(c => c.DataType == null).Select(c => c.CellReference + "=" + c.CellValue.Text));
             }
         }
 
@@ -85,6 +98,11 @@ namespace Tests.Library
             string file = NewBook();
             ExcelCell[,] one = new ExcelCell[1, 1];
             one[0, 0] = new ExcelCell { type = ExcelControl.WRITE_TYPE_NUMBER, value = "1" };
+            using (SpreadsheetDocument doc = SpreadsheetDocument.Open(file, true))
+            {
+                Worksheet ws = Sheet(doc, "Sheet1");    // シート保護はsheetDataとmergeCellsの間
+                ws.InsertAfter(new SheetProtection(), ws.GetFirstChild<SheetData>());
+            }
             using (ExcelControl ec = new ExcelControl(file))
             {
                 Assert.True(ec.SetValueToCellRange("Sheet1", "C3", one));
@@ -125,19 +143,22 @@ namespace Tests.Library
         public void ExcelStyle_AddsFontBorderFillAndXf()
         {
             string file = NewBook();
-            ExcelStyle.StyleFont font = new ExcelStyle.StyleFont { b = true, name = "メイリオ", sz = 14 };
+            ExcelStyle.StyleFont font = new ExcelStyle.StyleFont { b = true, name = "メイリオ", sz = 10.5 };
             ExcelStyle.StyleBorder border = new ExcelStyle.StyleBorder { left = "thin", bottom = "double" };
             ExcelStyle.StyleFill fill = new ExcelStyle.StyleFill { patternType = "solid", colorStyle = "rgb", colorValue = "FFFF0000" };
+            CultureInfo culture = CultureInfo.CurrentCulture;
             using (ExcelStyle es = new ExcelStyle(file))
             {
-                Assert.Equal(1, es.AddStyleSettingsToStylePart(font, border, fill));
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");    // 小数点がコンマのロケール
+                try { Assert.Equal(1, es.AddStyleSettingsToStylePart(font, border, fill)); }
+                finally { CultureInfo.CurrentCulture = culture; }
             }
             using (SpreadsheetDocument doc = SpreadsheetDocument.Open(file, false))
             {
                 AssertValid(doc, "x:font[2]");
                 Stylesheet st = doc.WorkbookPart.WorkbookStylesPart.Stylesheet;
                 Font f = st.Fonts.Elements<Font>().ElementAt(1);
-                Assert.True(f.Bold != null && f.FontName.Val == "メイリオ" && f.FontSize.Val == 14);
+                Assert.True(f.Bold != null && f.FontName.Val == "メイリオ" && f.FontSize.Val == 10.5);
                 Border b = st.Borders.Elements<Border>().ElementAt(1);
                 Assert.Equal(BorderStyleValues.Thin, b.LeftBorder.Style.Value);
                 Assert.Equal(BorderStyleValues.Double, b.BottomBorder.Style.Value);
@@ -146,6 +167,20 @@ namespace Tests.Library
                 Assert.Equal("FFFF0000", p.ForegroundColor.Rgb.Value);
                 CellFormat xf = st.CellFormats.Elements<CellFormat>().ElementAt(1);
                 Assert.Equal(new uint[] { 1, 2, 1, 2 }, new uint[] { xf.FontId, xf.FillId, xf.BorderId, st.CellFormats.Count });
+            }
+            file = NewBook();    // fontsのないスタイル
+            using (SpreadsheetDocument doc = SpreadsheetDocument.Open(file, true))
+            {
+                doc.WorkbookPart.WorkbookStylesPart.Stylesheet.Fonts.Remove();
+            }
+            using (ExcelStyle es = new ExcelStyle(file))
+            {
+                Assert.Equal(0, es.AddFontToStylePart(font));
+            }
+            using (SpreadsheetDocument doc = SpreadsheetDocument.Open(file, false))
+            {
+                AssertValid(doc, "x:font[1]");
+                Assert.Equal("メイリオ", doc.WorkbookPart.WorkbookStylesPart.Stylesheet.Fonts.Elements<Font>().Single().FontName.Val.Value);
             }
         }
 
@@ -184,7 +219,7 @@ namespace Tests.Library
         [Fact]
         public void ExcelFormula_CountSumAverage()
         {
-            string[] data = { "1", "", "2", null, "3" };
+            string[] data = { "1", "", "2", null, "3", "x" };
             Assert.Equal(3, ExcelFormula.CountF(data));
             Assert.Equal(6, ExcelFormula.SumF(data));
             Assert.Equal(2.0, ExcelFormula.AverageF(data));
@@ -195,6 +230,9 @@ namespace Tests.Library
         [Theory]
         [InlineData(new[] { "5", "7", "9" }, new[] { "3", "4", "5" }, 1)]
         [InlineData(new[] { "1", "2", "3" }, new[] { "4", "5", "6" }, 2)]
+        // 空・数値でない値は飛ばす
+        [InlineData(new[] { "5", "7", "x", "9" }, new[] { "3", "4", "1", "5" }, 1)]
+        [InlineData(new[] { "1", "", "2", "x", "3" }, new[] { "4", "5", null, "6" }, 2)]
         public void ExcelFormula_TTest(string[] data1, string[] data2, int type)
         {
             double t = type == 1 ? 3 * Math.Sqrt(3) : 3 / Math.Sqrt(2.0 / 3);

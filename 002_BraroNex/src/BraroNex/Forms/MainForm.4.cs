@@ -425,6 +425,19 @@ namespace BraroNex.Forms
         }
 
         /// <summary>
+        /// [BGM試聴の解放] メソッド（試聴中の曲を止めて解放する。新しい曲を開けなければ試聴ボタンが開き直す）
+        /// </summary>
+        private void ReleaseAudio()
+        {
+            if (audio != null)
+            {
+                audio.Stop();
+                audio.Dispose();
+                audio = null;
+            }
+        }
+
+        /// <summary>
         /// [読み上げ開始通知] メソッド（読み上げ中の部分を選択し矢印を合わせる）
         /// </summary>
         public void vc_StartReading(object sender, VoiceControlEventArgs e)

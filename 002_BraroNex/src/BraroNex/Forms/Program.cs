@@ -354,10 +354,7 @@ namespace BraroNex.Forms
 						{
 							audio.Stop();
 						}
-						if (audio != null)
-						{
-							audio.Dispose();
-						}
+						ReleaseAudio();
 						audio = new Audio(ofd.FileName);
 						textBoxSS_BGMFilename.Text = ofd.FileName;
 						numericUpDownSS_Volume.Enabled = true;
@@ -430,11 +427,7 @@ namespace BraroNex.Forms
 			{
 				try
 				{
-					if (audio != null)	// 試聴中の曲は止めて解放する
-					{
-						audio.Stop();
-						audio.Dispose();
-					}
+					ReleaseAudio();
 					audio = new Audio(bgmfilename);
 					int vol;
 					if (int.TryParse(numericUpDownSS_Volume.Value.ToString(), out vol))
@@ -514,12 +507,7 @@ namespace BraroNex.Forms
 			{
 				try
 				{
-					if (audio != null)	// 前の行の曲は止めて解放する
-					{
-						audio.Stop();
-						audio.Dispose();
-					}
-					audio = null;
+					ReleaseAudio();	// 前の行の曲
 					audio = new Audio(bgmfilename);
 					double volume_pow = (-0.15 * bgmvolume * bgmvolume + 45 * bgmvolume - 3000);
 					audio.Volume = (int)volume_pow;

@@ -572,6 +572,7 @@ namespace BraroNex.Functions
 			if(savei.bgm){
 				if(audio != null){
 					audio.Dispose();	// 前のスライドショーのBGM
+					audio = null;
 				}
 				audio = new Audio(savei.bgmFilename);
 				int x = savei.bgmVolume;

@@ -49,7 +49,7 @@ namespace Tests.Program
             dismisser.Start();
             new BaseForm().Show();
             MainForm m = Application.OpenForms.OfType<MainForm>().Last();
-            System.Windows.Forms.Timer startup = m.F<System.Windows.Forms.Timer>("timerStartup");
+            System.Windows.Forms.Timer startup = m.Field<System.Windows.Forms.Timer>("timerStartup");
             Pump(() => m.Idled && !startup.Enabled);
             Pump(() => !Application.OpenForms.OfType<ProcessingForm>().Any(f => f.Visible));
             return m;
@@ -81,7 +81,7 @@ namespace Tests.Program
                 {
                     continue;
                 }
-                string text = f.F<string>("msgbox_text");
+                string text = f.Field<string>("msgbox_text");
                 if (text != null)
                 {
                     Messages.Add(text);
@@ -90,7 +90,7 @@ namespace Tests.Program
                         continue;   // 起動メッセージは自分で閉じる
                     }
                 }
-                object a = text != null && f.F<MessageBoxButtons>("msgbox_buttons") == MessageBoxButtons.OK ? DialogResult.OK
+                object a = text != null && f.Field<MessageBoxButtons>("msgbox_buttons") == MessageBoxButtons.OK ? DialogResult.OK
                     : Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Yes;
                 f.BeginInvoke((MethodInvoker)delegate { Answer(f, a); });
             }
@@ -100,7 +100,7 @@ namespace Tests.Program
         {
             try
             {
-                AnswerAs(f, a, f.F<object>("owner"));
+                AnswerAs(f, a, f.Field<object>("owner"));
             }
             catch (Exception e)
             {
@@ -164,7 +164,7 @@ namespace Tests.Program
         }
 
         /// 非公開フィールド（なければプロパティ）
-        public static T F<T>(this object o, string name)
+        public static T Field<T>(this object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
             {

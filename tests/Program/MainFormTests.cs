@@ -12,14 +12,14 @@ using Xunit;
 namespace Tests.Program
 {
     /// <summary>
-    /// メイン画面の仕事（issue 5 の 1～12）を BaseForm から起動した画面で、利用者の操作のハンドラから確かめる
+    /// メイン画面の機能を BaseForm から起動した画面で、利用者の操作のハンドラから確かめる
     /// </summary>
-    public class MainFormJobTests : IDisposable
+    public class MainFormTests : IDisposable
     {
         private MainForm m;
         private string dir = App.Dir();
 
-        public MainFormJobTests()
+        public MainFormTests()
         {
             // 保存済みの設定（user.config）を消して既定値から始める（Mono の Settings.Reset() は保存値を消さない）
             string local = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
@@ -40,7 +40,7 @@ namespace Tests.Program
 
         private DataGridView Grid
         {
-            get { return m.F<DataGridView>("dataGridViewPlayList"); }
+            get { return m.Field<DataGridView>("dataGridViewPlayList"); }
         }
 
         private string[] Column(string name)
@@ -49,7 +49,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void Job01_Start_LocksLicensedFunctions_ShowsActivation_RestoresPlayList()
+        public void Start_LocksLicensedFunctions_ShowsActivation_RestoresPlayList()
         {
             string file = App.Pptx(Path.Combine(dir, "a.pptx"), "発表", 0, "ノート");
             Assert.True(m.Visible);
@@ -57,7 +57,7 @@ namespace Tests.Program
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Modal);
             foreach (string item in new[] { "ToolStripMenuItem_RecAllNote", "ToolStripMenuItem_CreatePPSX", "ToolStripMenuItem_CreateVideo" })
             {
-                Assert.False(m.F<ToolStripMenuItem>(item).Enabled);
+                Assert.False(m.Field<ToolStripMenuItem>(item).Enabled);
             }
             App.Pump(() => m.actSelectForm.Visible, 3000);
             Assert.Contains("体験版", m.actSelectForm.Controls.OfType<Label>().Single().Text);
@@ -78,7 +78,7 @@ namespace Tests.Program
                     f.SetValue(null, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                 }
                 Restart();
-                Assert.Empty(m.F<ComboBox>("comboBoxVS_SAPIVoice").Items);
+                Assert.Empty(m.Field<ComboBox>("comboBoxVS_SAPIVoice").Items);
             }
             finally
             {
@@ -90,7 +90,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void Job02_AddPresentations_ByMenuFolderAndDrop_SkipsOthersAndDuplicates()
+        public void AddPresentations_ByMenuFolderAndDrop_SkipsOthersAndDuplicates()
         {
             string first = App.Pptx(Path.Combine(dir, "z.pptx"), "最初", 0, "");
             string folder = Directory.CreateDirectory(Path.Combine(dir, "f")).FullName;
@@ -122,7 +122,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void Job02_CommandLine_ProgramLoadsTheFileGiven()
+        public void CommandLine_ProgramLoadsTheFileGiven()
         {
             // 本物のプログラムを起動する（HOME を分ける）。選んだファイルのプレビュー画像が書き出されれば読み込まれている
             string file = App.Pptx(Path.Combine(dir, "c.pptx"), "引数", 0, "ノート");
@@ -149,7 +149,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void Job03_PlayList_SaveOpenDeleteAndMove()
+        public void PlayList_SaveOpenDeleteAndMove()
         {
             string a = App.Pptx(Path.Combine(dir, "a.pptx"), "A", 0, "あ");
             string b = App.Pptx(Path.Combine(dir, "b.pptx"), "B, \"2\"", 0, "い");
@@ -183,14 +183,14 @@ namespace Tests.Program
 
             // 未保存のノートがあれば移動の前に確認する（キャンセルなら移動しない）
             App.Pump(() => m.fileInfo.filename == a);
-            m.F<RichTextBox>("richTextBoxNote").Text = "変更";
+            m.Field<RichTextBox>("richTextBoxNote").Text = "変更";
             App.Answers.Enqueue(DialogResult.Cancel);
             m.Call("buttonFileDown_Click");
             Assert.Equal(0, Grid.SelectedRows[0].Index);
             App.Answers.Enqueue(DialogResult.No);
             m.Call("buttonFileDown_Click");
             Assert.Equal(1, Grid.SelectedRows[0].Index);
-            Assert.Equal("い", m.F<RichTextBox>("richTextBoxNote").Text);
+            Assert.Equal("い", m.Field<RichTextBox>("richTextBoxNote").Text);
             m.Call("buttonFileUp_Click");
             Assert.Equal(0, Grid.SelectedRows[0].Index);
             Assert.Equal(new[] { "あ" }, App.Notes(a));
@@ -198,46 +198,46 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void Job04_SelectPresentation_LoadsNotes_SlideChoice_Previews()
+        public void SelectPresentation_LoadsNotes_SlideChoice_Previews()
         {
             string a = App.Pptx(Path.Combine(dir, "a.pptx"), "A", 0, "一");
             string b = App.Pptx(Path.Combine(dir, "b.pptx"), "B", 0, "いち", "", "さん");
-            m.F<CheckBox>("checkBoxPreviewImage").Checked = false;
+            m.Field<CheckBox>("checkBoxPreviewImage").Checked = false;
             m.FileOpen(new[] { a, b });
             Grid.ClearSelection();
             Grid.Rows[1].Selected = true;
             App.Pump(() => m.fileInfo.filename == b);
-            RichTextBox note = m.F<RichTextBox>("richTextBoxNote");
-            ListView thumbs = m.F<ListView>("listViewThumbnail");
+            RichTextBox note = m.Field<RichTextBox>("richTextBoxNote");
+            ListView thumbs = m.Field<ListView>("listViewThumbnail");
             Assert.Equal(new object[] { "いち", "", "さん" }, m.slideNoteList.ToArray());
             Assert.Equal("いち", note.Text);
-            Assert.Equal("スライド 1 / 3", m.F<Label>("labelSlideNumber").Text);
-            Assert.Equal(b, m.F<TextBox>("textBoxSS_FileName").Text);
+            Assert.Equal("スライド 1 / 3", m.Field<Label>("labelSlideNumber").Text);
+            Assert.Equal(b, m.Field<TextBox>("textBoxSS_FileName").Text);
             Assert.Equal(3, thumbs.Items.Count);
             Assert.Equal(-1, thumbs.Items[0].ImageIndex);
 
             thumbs.Items[2].Selected = true;
             Assert.Equal(3, m.slidePos);
             Assert.Equal("さん", note.Text);
-            Assert.Equal("さん", m.F<RichTextBox>("richTextBoxSM_Note").Text);
+            Assert.Equal("さん", m.Field<RichTextBox>("richTextBoxSM_Note").Text);
             Assert.Equal(new[] { 2 }, thumbs.SelectedIndices.Cast<int>());
 
             m.Call("buttonGetPreviewImage_Click");
-            Assert.False(m.F<Button>("buttonGetPreviewImage").Enabled);
-            App.Pump(() => m.F<Button>("buttonGetPreviewImage").Enabled);
+            Assert.False(m.Field<Button>("buttonGetPreviewImage").Enabled);
+            App.Pump(() => m.Field<Button>("buttonGetPreviewImage").Enabled);
             Assert.Equal(new[] { 0, 1, 2 }, thumbs.Items.Cast<ListViewItem>().Select(i => i.ImageIndex));
-            Assert.False(m.F<Button>("buttonStopPreviewImage").Enabled);
+            Assert.False(m.Field<Button>("buttonStopPreviewImage").Enabled);
             Assert.Equal(3, m.slidePos);
 
             m.Call("buttonGetPreviewImage_Click");
             m.Call("buttonStopPreviewImage_Click");
-            Assert.True(m.F<Button>("buttonGetPreviewImage").Enabled);
+            Assert.True(m.Field<Button>("buttonGetPreviewImage").Enabled);
             App.Pump(() => !m.getThumb.IsRunning());
         }
 
         private RichTextBox Note
         {
-            get { return m.F<RichTextBox>("richTextBoxNote"); }
+            get { return m.Field<RichTextBox>("richTextBoxNote"); }
         }
 
         /// ファイルを追加して選び、スライドを選ぶ
@@ -250,26 +250,26 @@ namespace Tests.Program
             Grid.ClearSelection();
             Grid.Rows[Array.IndexOf(Column("ColumnFilename"), file)].Selected = true;
             App.Pump(() => m.fileInfo.filename == file);
-            m.F<ListView>("listViewThumbnail").Items[slide - 1].Selected = true;
+            m.Field<ListView>("listViewThumbnail").Items[slide - 1].Selected = true;
             Assert.Equal(slide, m.slidePos);
             return file;
         }
 
         [Fact]
-        public void Job05_EditNote_InsertTagClipboardSave_AndAskOnLeavingTab()
+        public void EditNote_InsertTagClipboardSave_AndAskOnLeavingTab()
         {
             string file = Select(App.Pptx(Path.Combine(dir, "a.pptx"), "A", 1, "一", "<SAnime0>二"), 2);
-            Button save = m.F<Button>("buttonSave");
+            Button save = m.Field<Button>("buttonSave");
             Assert.False(save.Enabled);
             Note.Text = "前後";
             Assert.True(save.Enabled);
             Note.SelectionStart = 1;
-            m.F<ComboBox>("comboBoxTag").SelectedIndex = 1;
-            m.F<ComboBox>("comboBoxParam").SelectedIndex = 0;
+            m.Field<ComboBox>("comboBoxTag").SelectedIndex = 1;
+            m.Field<ComboBox>("comboBoxParam").SelectedIndex = 0;
             m.Call("buttonInsertTag_Click");
             Assert.Equal("前<SAnime0>後", Note.Text);
-            m.F<ComboBox>("comboBoxTag").SelectedIndex = -1;    // 選択が外れても説明はそのまま
-            Assert.NotEqual("", m.F<TextBox>("textBoxTagDescription").Text);
+            m.Field<ComboBox>("comboBoxTag").SelectedIndex = -1;    // 選択が外れても説明はそのまま
+            Assert.NotEqual("", m.Field<TextBox>("textBoxTagDescription").Text);
 
             Note.Select(0, 1);
             m.Call("Cut_ToolStripMenuItem_Click");
@@ -285,7 +285,7 @@ namespace Tests.Program
             Assert.False(save.Enabled);
             Assert.Equal(new[] { "一", "<SAnime0>後前" }, App.Notes(file));
 
-            TabControl tabs = m.F<TabControl>("tabControlMain");
+            TabControl tabs = m.Field<TabControl>("tabControlMain");
             Note.Text = "<SAnime0>変更";
             App.Answers.Enqueue(DialogResult.Cancel);
             tabs.SelectedIndex = 1;
@@ -303,7 +303,7 @@ namespace Tests.Program
         [InlineData(2, "<SAnime0>い<SAnime1>", DialogResult.Yes, "2番目スライド内のアニメーション設定とタグの数が一致してません。操作を続けますか？", true, false)]
         [InlineData(1, "<SCaption0>一\n二<SCaption1>", DialogResult.No, "動画作成時、字幕がSCaptionの設定どおりに表示されません。保存しますか？\n", false, false)]
         [InlineData(1, "<SCaption0>一\n二<SCaption1>", DialogResult.Yes, "動画作成時、字幕がSCaptionの設定どおりに表示されません。保存しますか？\n", true, false)]
-        public void Job05_Save_ChecksCaptionsAnimationsAndLineBreaks(int slide, string text, DialogResult answer, string message, bool saved, bool kept)
+        public void Save_ChecksCaptionsAnimationsAndLineBreaks(int slide, string text, DialogResult answer, string message, bool saved, bool kept)
         {
             string[] notes = { "一", "<SAnime0>二" };
             string file = Select(App.Pptx(Path.Combine(dir, "a.pptx"), "A", 1, notes), slide);
@@ -318,11 +318,11 @@ namespace Tests.Program
             Assert.Equal(notes, App.Notes(file));
             // 保存しないときは編集を残すか（No で改行の確認を断ると）元のノートに戻す
             Assert.Equal(kept ? text : notes[slide - 1], Note.Text);
-            Assert.Equal(kept, m.F<Button>("buttonSave").Enabled);
+            Assert.Equal(kept, m.Field<Button>("buttonSave").Enabled);
         }
 
         [Fact]
-        public void Job05_NoteEditWindow_ChecksAndSaves()
+        public void NoteEditWindow_ChecksAndSaves()
         {
             string file = Select(App.Pptx(Path.Combine(dir, "a.pptx"), "A", 0, "一", "二"), 2);
             App.Answers.Enqueue(new Action<Form>(f =>
@@ -342,27 +342,27 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void Job06_TestReading_FromCaretSegment_ArrowFollows_PressAgainStops_VoiceTabSamples()
+        public void TestReading_FromCaretSegment_ArrowFollows_PressAgainStops_VoiceTabSamples()
         {
             Select(App.Pptx(Path.Combine(dir, "a.pptx"), "A", 0, "あい<SVChangeJPN>かきくけこさしすせそ"));
             List<string> read = new List<string>();
             m.vc.StartReading += (s, e) => read.Add(e.Text);
-            Button play = m.F<Button>("buttonTestPlay");
+            Button play = m.Field<Button>("buttonTestPlay");
             Note.SelectionStart = 16;
             play.Call("OnClick", EventArgs.Empty);
             App.Pump(() => Note.SelectedText == "かきくけこさしすせそ");
             Assert.True(Note.ReadOnly);
-            Assert.True(m.F<PictureBox>("pictureBoxArrow").Visible);
+            Assert.True(m.Field<PictureBox>("pictureBoxArrow").Visible);
             Assert.True(m.vc.IsPlaying());
             play.Call("OnClick", EventArgs.Empty);
             Assert.False(m.vc.IsPlaying());
             App.Pump(() => !Note.ReadOnly);
             Assert.Equal(new[] { "かきくけこさしすせそ" }, read);
 
-            m.F<TextBox>("textBoxVS_DefaultVoiceSample").Text = "テスト";
+            m.Field<TextBox>("textBoxVS_DefaultVoiceSample").Text = "テスト";
             m.Call("buttonVS_TestPlay_Click");
             App.Pump(() => !m.vc.IsPlaying());
-            m.F<TextBox>("textBoxVS_SAPIVoiceSample").Text = "Test";
+            m.Field<TextBox>("textBoxVS_SAPIVoiceSample").Text = "Test";
             m.Call("buttonVS_SAPIVoiceTestPlay_Click");
             Assert.True(m.vc.IsPlaying());
             App.Pump(() => !m.vc.IsPlaying());
@@ -375,7 +375,7 @@ namespace Tests.Program
         [InlineData("buttonPlayManual_Click", 1, false, "いち|に,さん", 1)]
         [InlineData("buttonPlayAll_Click", 1, false, "いち,に,さん,し", 1)]
         [InlineData("buttonPlayFirst_Click", 1, true, "いち,に,さん,いち", 1)]
-        public void Job07_SlideShow_ReadsNotes_StepsAnimations_WaitsCaptionsBgm_EndsAtSlide(string button, int slide, bool loop, string reads, int endSlide)
+        public void SlideShow_ReadsNotes_StepsAnimations_WaitsCaptionsBgm_EndsAtSlide(string button, int slide, bool loop, string reads, int endSlide)
         {
             // 1 行目: 2 枚目にクリック効果、読み終わり後 1 秒、BGM。2 行目: 非アクティブ。3 行目: 連続再生の次
             string a = App.Pptx(Path.Combine(dir, "a.pptx"), "A", 1, "いち", "に<SAnime0>さん");
@@ -387,13 +387,13 @@ namespace Tests.Program
             row["ColumnBGMFilename"].Value = App.Wav(Path.Combine(dir, "bgm.wav"), 500);
             row["ColumnBGMVolume"].Value = "50";
             Select(a, slide);
-            m.F<CheckBox>("checkBoxLoop").Checked = loop;
+            m.Field<CheckBox>("checkBoxLoop").Checked = loop;
             List<string> read = new List<string>();
             List<DateTime> times = new List<DateTime>();
             m.vc.StartReading += (s, e) => { read.Add(e.Text); times.Add(DateTime.Now); };
 
             m.Call(button);
-            MiniControlForm mini = m.ppt.F<MiniControlForm>("miniControlForm");
+            MiniControlForm mini = m.ppt.Field<MiniControlForm>("miniControlForm");
             HashSet<string> captions = new HashSet<string>();
             bool bgm = false;
             string[] parts = reads.Split('|');
@@ -410,7 +410,7 @@ namespace Tests.Program
                 App.Pump(() =>
                 {
                     captions.Add(mini.textBoxReadingText.Text);
-                    bgm |= m.ppt.F<Microsoft.DirectX.AudioVideoPlayback.Audio>("audio")?.State == Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running;
+                    bgm |= m.ppt.Field<Microsoft.DirectX.AudioVideoPlayback.Audio>("audio")?.State == Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running;
                     return read.Count >= count && !m.vc.IsPlaying();
                 });
             }
@@ -429,23 +429,23 @@ namespace Tests.Program
             }
             App.Pump(() => mini.IsDisposed);
             Assert.Equal(endSlide, m.slidePos);
-            Assert.Equal(Microsoft.DirectX.AudioVideoPlayback.StateFlags.Stopped, m.ppt.F<Microsoft.DirectX.AudioVideoPlayback.Audio>("audio").State);
+            Assert.Equal(Microsoft.DirectX.AudioVideoPlayback.StateFlags.Stopped, m.ppt.Field<Microsoft.DirectX.AudioVideoPlayback.Audio>("audio").State);
         }
 
         [Fact]
-        public void Job07_SlideShow_NoteLessSlides_WaitSetTime_NextCancelsTheWait()
+        public void SlideShow_NoteLessSlides_WaitSetTime_NextCancelsTheWait()
         {
             // 1 枚目と 3 枚目はノートなし（3 枚目にメディアでないクリック効果）、2 枚目は 3 秒ほど読む
             string a = App.Pptx(Path.Combine(dir, "a.pptx"), "A", 1, "", new string('あ', 50), "");
             Select(a, 1);
-            m.F<NumericUpDown>("numericUpDownSS_ViewSec").Value = 2;
-            m.F<NumericUpDown>("numericUpDownSS_StandSec").Value = 0;     // 読み終わり後はすぐ次へ
+            m.Field<NumericUpDown>("numericUpDownSS_ViewSec").Value = 2;
+            m.Field<NumericUpDown>("numericUpDownSS_StandSec").Value = 0;     // 読み終わり後はすぐ次へ
             m.Call("buttonPlayFirst_Click");
-            MiniControlForm mini = m.ppt.F<MiniControlForm>("miniControlForm");
+            MiniControlForm mini = m.ppt.Field<MiniControlForm>("miniControlForm");
             DateTime reading = DateTime.MaxValue;
             m.vc.StartReading += (s, e) => reading = DateTime.Now;
             mini.Call("buttonNext_Click");      // 1 枚目の待ち時間中に次へ
-            App.Pump(() => m.ppt.F<int>("currentSlidePos") == 3);
+            App.Pump(() => m.ppt.Field<int>("currentSlidePos") == 3);
             DateTime third = DateTime.Now;
             Assert.True(third - reading > TimeSpan.FromSeconds(2.5), "2 枚目を読み終える前に進んだ");
             App.Pump(() => mini.stopped);
@@ -462,7 +462,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void Job08_SlideShowSettings_BgmWaitActiveVoiceOfRow()
+        public void SlideShowSettings_BgmWaitActiveVoiceOfRow()
         {
             Select(App.Pptx(Path.Combine(dir, "a.pptx"), "A", 0, "一"));
             DataGridViewCellCollection row = Grid.Rows[0].Cells;
@@ -479,7 +479,7 @@ namespace Tests.Program
             m.Call("buttonSS_TestPlay_Click");
             Microsoft.DirectX.AudioVideoPlayback.Audio played = m.audio;
             Assert.Equal(Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running, played.State);
-            m.F<NumericUpDown>("numericUpDownSS_Volume").Value = 30;    // 試聴中に音量を変えると元の曲は止まる
+            m.Field<NumericUpDown>("numericUpDownSS_Volume").Value = 30;    // 試聴中に音量を変えると元の曲は止まる
             Assert.Equal(Microsoft.DirectX.AudioVideoPlayback.StateFlags.Stopped, played.State);
             m.Call("buttonSS_TestPlay_Click");
             m.Call("buttonSS_TestStop_Click");
@@ -487,9 +487,9 @@ namespace Tests.Program
             Assert.Equal("30", Convert.ToString(row["ColumnBGMVolume"].Value));
             Assert.Equal(30, m.fileInfo.bgmVolume);
             Assert.Equal((int)(-0.15 * 30 * 30 + 45 * 30 - 3000), m.audio.Volume);
-            m.F<NumericUpDown>("numericUpDownSS_StandSec").Value = 4;
-            m.F<RadioButton>("radioButtonSS_ActiveOff").Checked = true;
-            m.F<RadioButton>("radioButtonSS_SAPIVoice").Checked = true;
+            m.Field<NumericUpDown>("numericUpDownSS_StandSec").Value = 4;
+            m.Field<RadioButton>("radioButtonSS_ActiveOff").Checked = true;
+            m.Field<RadioButton>("radioButtonSS_SAPIVoice").Checked = true;
             Assert.Equal(4, m.fileInfo.waitsec);
             Assert.True(m.voice_setting.so_sapi);
             Assert.Equal(new[] { Defines.Application.Foreign, "4", "○", wav, "30", "False" }, Enumerable.Range(2, 6).Select(i => Convert.ToString(row[i].Value)));
@@ -497,28 +497,28 @@ namespace Tests.Program
             // 行の設定はプレイリストと共に残り、選び直すと画面に戻る
             Restart();
             Select(Column("ColumnFilename")[0]);
-            Assert.Equal(wav, m.F<TextBox>("textBoxSS_BGMFilename").Text);
-            Assert.Equal(30, m.F<NumericUpDown>("numericUpDownSS_Volume").Value);
-            Assert.True(m.F<RadioButton>("radioButtonSS_ActiveOff").Checked);
-            Assert.True(m.F<RadioButton>("radioButtonSS_SAPIVoice").Checked);
+            Assert.Equal(wav, m.Field<TextBox>("textBoxSS_BGMFilename").Text);
+            Assert.Equal(30, m.Field<NumericUpDown>("numericUpDownSS_Volume").Value);
+            Assert.True(m.Field<RadioButton>("radioButtonSS_ActiveOff").Checked);
+            Assert.True(m.Field<RadioButton>("radioButtonSS_SAPIVoice").Checked);
             m.Call("buttonSS_Remove_Click");
             Assert.Equal(new[] { "", "", "" }, Enumerable.Range(4, 3).Select(i => Convert.ToString(Grid.Rows[0].Cells[i].Value)));
             Assert.False(m.fileInfo.bgm);
         }
 
         [Fact]
-        public void Job08_SlideShowSettings_CaptionFontColourOptions_DefaultsAndSave()
+        public void SlideShowSettings_CaptionFontColourOptions_DefaultsAndSave()
         {
             App.Answers.Enqueue(20f);
             m.Call("buttonSS_FontSetting_Click");
             App.Answers.Enqueue(Color.Red);
             m.Call("pictureBoxSS_FontColor_Click");
-            m.F<CheckBox>("checkBoxSS_MiniControl").Checked = false;
-            m.F<CheckBox>("checkBoxSS_ViewTag").Checked = true;
-            m.F<RadioButton>("radioButtonManual").Checked = true;
-            m.F<NumericUpDown>("numericUpDownSS_ViewSec").Value = 7;
-            m.F<CheckBox>("checkBoxRepeat").Checked = true;
-            Assert.Equal("20", m.F<TextBox>("textBoxSS_FontSize").Text);
+            m.Field<CheckBox>("checkBoxSS_MiniControl").Checked = false;
+            m.Field<CheckBox>("checkBoxSS_ViewTag").Checked = true;
+            m.Field<RadioButton>("radioButtonManual").Checked = true;
+            m.Field<NumericUpDown>("numericUpDownSS_ViewSec").Value = 7;
+            m.Field<CheckBox>("checkBoxRepeat").Checked = true;
+            Assert.Equal("20", m.Field<TextBox>("textBoxSS_FontSize").Text);
             Assert.Equal(20f, m.sss_setting.sss_caption_font.Size);
             Assert.Equal(Color.Red.ToArgb(), m.sss_setting.sss_caption_color.ToArgb());
             Assert.Equal(new[] { false, true, false, true }, new[] { m.sss_setting.sss_view_minicontrol, m.sss_setting.sss_view_tag, m.sss_setting.sss_auto_presentation, m.sss_setting.sss_repeat });
@@ -526,18 +526,18 @@ namespace Tests.Program
             m.Call("buttonSS_SaveFont_Click");
 
             Restart();
-            Assert.Equal("20", m.F<TextBox>("textBoxSS_FontSize").Text);
-            Assert.Equal(Color.Red.ToArgb(), m.F<PictureBox>("pictureBoxSS_FontColor").BackColor.ToArgb());
-            Assert.False(m.F<CheckBox>("checkBoxSS_MiniControl").Checked);
-            Assert.True(m.F<CheckBox>("checkBoxSS_ViewTag").Checked);
-            Assert.True(m.F<RadioButton>("radioButtonManual").Checked);
-            Assert.Equal(7, m.F<NumericUpDown>("numericUpDownSS_ViewSec").Value);
-            Assert.True(m.F<CheckBox>("checkBoxRepeat").Checked);
+            Assert.Equal("20", m.Field<TextBox>("textBoxSS_FontSize").Text);
+            Assert.Equal(Color.Red.ToArgb(), m.Field<PictureBox>("pictureBoxSS_FontColor").BackColor.ToArgb());
+            Assert.False(m.Field<CheckBox>("checkBoxSS_MiniControl").Checked);
+            Assert.True(m.Field<CheckBox>("checkBoxSS_ViewTag").Checked);
+            Assert.True(m.Field<RadioButton>("radioButtonManual").Checked);
+            Assert.Equal(7, m.Field<NumericUpDown>("numericUpDownSS_ViewSec").Value);
+            Assert.True(m.Field<CheckBox>("checkBoxRepeat").Checked);
 
             m.Call("buttonSS_DefaultFont_Click");
-            Assert.Equal("16", m.F<TextBox>("textBoxSS_FontSize").Text);
-            Assert.True(m.F<CheckBox>("checkBoxSS_MiniControl").Checked);
-            Assert.True(m.F<RadioButton>("radioButtonAuto").Checked);
+            Assert.Equal("16", m.Field<TextBox>("textBoxSS_FontSize").Text);
+            Assert.True(m.Field<CheckBox>("checkBoxSS_MiniControl").Checked);
+            Assert.True(m.Field<RadioButton>("radioButtonAuto").Checked);
             Assert.Equal(new[] { true, false, true, false }, new[] { m.sss_setting.sss_view_minicontrol, m.sss_setting.sss_view_tag, m.sss_setting.sss_auto_presentation, m.sss_setting.sss_repeat });
             Assert.Equal(Color.White.ToArgb(), m.sss_setting.sss_caption_color.ToArgb());
         }
@@ -545,7 +545,7 @@ namespace Tests.Program
         /// 数値入力欄の確認（Mono では Validating から）: 表示されたメッセージ（なければ null）と入力の取り消し
         private Tuple<string, bool> Validate(string box, string text)
         {
-            MaskedTextBox b = m.F<MaskedTextBox>(box);
+            MaskedTextBox b = m.Field<MaskedTextBox>(box);
             b.Text = text;
             int count = App.Messages.Count;
             System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
@@ -554,15 +554,15 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void Job09_VoiceSettings_ControlsAndSave()
+        public void VoiceSettings_ControlsAndSave()
         {
-            m.F<TrackBar>("trackBarVS_Speed").Value = 7;
-            m.F<TrackBar>("trackBarVS_Pitch").Value = 2;
-            m.F<TrackBar>("trackBarVS_SAPIVolume").Value = 40;
-            m.F<ComboBox>("comboBoxVS_Sex").SelectedIndex = 1;
-            m.F<ComboBox>("comboBoxVS_Rate").SelectedIndex = 0;
-            m.F<CheckBox>("checkBoxVS_SampleVoice").Checked = true;
-            Assert.Equal(new[] { "7", "2", "40" }, new[] { "textBoxVS_Speed", "textBoxVS_Pitch", "textBoxVS_SAPIVolume" }.Select(t => m.F<TextBox>(t).Text));
+            m.Field<TrackBar>("trackBarVS_Speed").Value = 7;
+            m.Field<TrackBar>("trackBarVS_Pitch").Value = 2;
+            m.Field<TrackBar>("trackBarVS_SAPIVolume").Value = 40;
+            m.Field<ComboBox>("comboBoxVS_Sex").SelectedIndex = 1;
+            m.Field<ComboBox>("comboBoxVS_Rate").SelectedIndex = 0;
+            m.Field<CheckBox>("checkBoxVS_SampleVoice").Checked = true;
+            Assert.Equal(new[] { "7", "2", "40" }, new[] { "textBoxVS_Speed", "textBoxVS_Pitch", "textBoxVS_SAPIVolume" }.Select(t => m.Field<TextBox>(t).Text));
             VoiceSetting v = m.voice_setting;
             Assert.Equal(new uint[] { 7, 2, 2000, 2 }, new[] { v.so_speed, v.so_pitch, v.so_sex, v.so_rate });
             Assert.Equal(40, v.so_spvolume);
@@ -572,12 +572,12 @@ namespace Tests.Program
             m.Call("buttonVS_SaveVoice_Click");
 
             Restart();
-            Assert.Equal(7, m.F<TrackBar>("trackBarVS_Speed").Value);
-            Assert.Equal("2", m.F<TextBox>("textBoxVS_Pitch").Text);
-            Assert.Equal(40, m.F<TrackBar>("trackBarVS_SAPIVolume").Value);
-            Assert.Equal(0, m.F<ComboBox>("comboBoxVS_Rate").SelectedIndex);
-            Assert.True(m.F<CheckBox>("checkBoxVS_SampleVoice").Checked);
-            Assert.Equal("1.5", m.F<MaskedTextBox>("maskedTextBoxVS_fast").Text);
+            Assert.Equal(7, m.Field<TrackBar>("trackBarVS_Speed").Value);
+            Assert.Equal("2", m.Field<TextBox>("textBoxVS_Pitch").Text);
+            Assert.Equal(40, m.Field<TrackBar>("trackBarVS_SAPIVolume").Value);
+            Assert.Equal(0, m.Field<ComboBox>("comboBoxVS_Rate").SelectedIndex);
+            Assert.True(m.Field<CheckBox>("checkBoxVS_SampleVoice").Checked);
+            Assert.Equal("1.5", m.Field<MaskedTextBox>("maskedTextBoxVS_fast").Text);
             Assert.Equal(1.5, m.voice_setting.so_fast);
         }
 
@@ -592,9 +592,9 @@ namespace Tests.Program
         [InlineData("maskedTextBox_frames", "1", "フレーム数は2～30の値を入力してください。")]
         [InlineData("maskedTextBox_frames", "31", "フレーム数は2～30の値を入力してください。")]
         [InlineData("maskedTextBox_frames", "30", null)]
-        public void Job09_10_NumberInputs_AreChecked(string box, string text, string message)
+        public void NumberInputs_AreChecked(string box, string text, string message)
         {
-            string before = m.F<MaskedTextBox>(box).Text;
+            string before = m.Field<MaskedTextBox>(box).Text;
             Func<double> stored = () => new double[] { m.voice_setting.so_fast, m.cvs_setting.cvs_resolution, m.cvs_setting.cvs_frames }[box == "maskedTextBoxVS_fast" ? 0 : box == "maskedTextBox_resolution" ? 1 : 2];
             double old = stored();
             Assert.Equal(Tuple.Create(message, message != null), Validate(box, text));
@@ -603,12 +603,12 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void Job10_VideoSettings_CaptionColoursFont_DefaultsAndSave()
+        public void VideoSettings_CaptionColoursFont_DefaultsAndSave()
         {
             Validate("maskedTextBox_resolution", "720");
             Validate("maskedTextBox_frames", "24");
-            m.F<CheckBox>("checkBoxCVS_Caption").Checked = false;
-            m.F<CheckBox>("checkBoxCVS_SplitLine").Checked = false;
+            m.Field<CheckBox>("checkBoxCVS_Caption").Checked = false;
+            m.Field<CheckBox>("checkBoxCVS_SplitLine").Checked = false;
             App.Answers.Enqueue(Color.Blue);
             m.Call("pictureBoxCVS_BackColor_Click");
             App.Answers.Enqueue(Color.Yellow);
@@ -619,26 +619,26 @@ namespace Tests.Program
             Assert.Equal(12f, m.cvs_setting.cvs_caption_font.Size);
             App.Answers.Enqueue(36f);
             m.Call("buttonCVS_FontSetting_Click");
-            Assert.Equal("36", m.F<TextBox>("textBoxCVS_FontSize").Text);
+            Assert.Equal("36", m.Field<TextBox>("textBoxCVS_FontSize").Text);
             CreateVideoSettings c = m.cvs_setting;
             Assert.Equal(new object[] { 720, 24, false, false, Color.Blue.ToArgb(), Color.Yellow.ToArgb(), 36f },
                 new object[] { c.cvs_resolution, c.cvs_frames, c.cvs_view_caption, c.cvs_caption_SplitLine, c.cvs_BackColor.ToArgb(), c.cvs_FontColor.ToArgb(), c.cvs_caption_font.Size });
             m.Call("buttonCVS_SaveVideo_Click");
 
             Restart();
-            Assert.Equal(new[] { "720", "24", "36" }, new[] { "maskedTextBox_resolution", "maskedTextBox_frames", "textBoxCVS_FontSize" }.Select(t => m.F<TextBoxBase>(t).Text));
-            Assert.False(m.F<CheckBox>("checkBoxCVS_Caption").Checked);
-            Assert.Equal(Color.Yellow.ToArgb(), m.F<PictureBox>("pictureBoxCVS_FontColor").BackColor.ToArgb());
+            Assert.Equal(new[] { "720", "24", "36" }, new[] { "maskedTextBox_resolution", "maskedTextBox_frames", "textBoxCVS_FontSize" }.Select(t => m.Field<TextBoxBase>(t).Text));
+            Assert.False(m.Field<CheckBox>("checkBoxCVS_Caption").Checked);
+            Assert.Equal(Color.Yellow.ToArgb(), m.Field<PictureBox>("pictureBoxCVS_FontColor").BackColor.ToArgb());
 
             m.Call("buttonCVS_DefaultVideo_Click");
             c = m.cvs_setting;
             Assert.Equal(new object[] { 360, 5, true, true, Color.Black.ToArgb(), Color.White.ToArgb(), 12f },
                 new object[] { c.cvs_resolution, c.cvs_frames, c.cvs_view_caption, c.cvs_caption_SplitLine, c.cvs_BackColor.ToArgb(), c.cvs_FontColor.ToArgb(), c.cvs_caption_font.Size });
-            Assert.Equal("360", m.F<MaskedTextBox>("maskedTextBox_resolution").Text);
+            Assert.Equal("360", m.Field<MaskedTextBox>("maskedTextBox_resolution").Text);
         }
 
         [Fact]
-        public void Job11_RecordAllNotes_ToSoundFiles()
+        public void RecordAllNotes_ToSoundFiles()
         {
             string sapiVoice = new TagList().TagSVChange.values[1];
             Select(App.Pptx(Path.Combine(dir, "r.pptx"), "録音", 0, "あいうえおか<SVChangeJPN>あいうえおかきくけこさし", "<SCaption0>字幕<SCaption1>あいうえおかきくけ<SAnime0>", "<SVChange" + sapiVoice + ">あ"));
@@ -659,13 +659,13 @@ namespace Tests.Program
         /// プレゼンテーションの各スライドのメインシーケンスの効果の数
         private int[] Effects()
         {
-            return ((System.Collections.IEnumerable)m.ppt.F<object>("presentation").F<object>("Slides")).Cast<object>().Select(x => x.F<int>("Count")).ToArray();
+            return ((System.Collections.IEnumerable)m.ppt.Field<object>("presentation").Field<object>("Slides")).Cast<object>().Select(x => x.Field<int>("Count")).ToArray();
         }
 
         [Theory]
         [InlineData("ToolStripMenuItem_CreatePPSX_NoPassword_Click", null)]
         [InlineData("ToolStripMenuItem_CreatePPSX_Password_Click", "pw")]
-        public void Job11_CreatePpsx_EmbedsRecordedNotesAndTimings_Saves(string menu, string password)
+        public void CreatePpsx_EmbedsRecordedNotesAndTimings_Saves(string menu, string password)
         {
             Select(App.Pptx(Path.Combine(dir, "p.pptx"), "P", 1, "いち", "", "に<SAnime0>さん"));
             string ppsx = Path.Combine(dir, "p.ppsx");
@@ -686,16 +686,16 @@ namespace Tests.Program
                 Assert.Equal(DocumentFormat.OpenXml.PresentationDocumentType.Slideshow, doc.DocumentType);
             }
             // ノートを区切りごとに録音し、再生効果として埋め込む（3 枚目はクリック効果と 2 つの音声）、スライドのタイミングで進める
-            object p = m.ppt.F<object>("presentation");
-            Assert.Equal(password, p.F<string>("WritePassword"));
-            Assert.Equal("ppSlideShowUseSlideTimings", p.F<object>("AdvanceMode").ToString());
+            object p = m.ppt.Field<object>("presentation");
+            Assert.Equal(password, p.Field<string>("WritePassword"));
+            Assert.Equal("ppSlideShowUseSlideTimings", p.Field<object>("AdvanceMode").ToString());
             Assert.Equal(new[] { 1, 0, 3 }, Effects());
             string rec = Defines.Application.AppDataPath + @"\rec\";
             Assert.All(new[] { "1_1", "3_1", "3_2" }, f => Assert.True(File.GetLastWriteTime(rec + f + ".wav") > start));
         }
 
         [Fact]
-        public void Job11_CreateVideo_WithCaptions_ThroughThreadCreateVideo()
+        public void CreateVideo_WithCaptions_ThroughThreadCreateVideo()
         {
             Select(App.Pptx(Path.Combine(dir, "v.pptx"), "V", 0, "いち", "<SCaption0>字幕です<SCaption1>にい"));
             Validate("maskedTextBox_resolution", "720");
@@ -715,12 +715,12 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void Job12_OpenReload_SettingsUserDicActivationWindows_QuitSaves()
+        public void OpenReload_SettingsUserDicActivationWindows_QuitSaves()
         {
             string file = Select(App.Pptx(Path.Combine(dir, "a.pptx"), "A", 0, "一", "二"), 2);
             m.Call("ToolStripMenuItem_OpenPPT_Click");
             Assert.Equal("msoTrue", m.ppt.Call("GetVisible").ToString());
-            Assert.Equal(file, m.ppt.F<object>("presentation").F<string>("FullName"));
+            Assert.Equal(file, m.ppt.Field<object>("presentation").Field<string>("FullName"));
             using (OXMLControl.PPT.PPTControl pc = new OXMLControl.PPT.PPTControl(file))
             {
                 Assert.True(pc.OpenPackage() && pc.WriteNoteText(2, "外で変更"));
@@ -733,8 +733,8 @@ namespace Tests.Program
             SettingsForm settings = m.baseForm.settingsForm;
             m.Call("ToolStripMenuItem_Settings_Click");
             Assert.True(settings.Visible);
-            Assert.False(settings.F<GroupBox>("groupBoxOutput").Enabled);
-            settings.F<CheckBox>("checkBoxViewRemoveWarning").Checked = false;
+            Assert.False(settings.Field<GroupBox>("groupBoxOutput").Enabled);
+            settings.Field<CheckBox>("checkBoxViewRemoveWarning").Checked = false;
             settings.Call("buttonOK_Click");
             Assert.False(settings.Visible);
             Assert.False(m.app_setting.app_view_remove_warning);
@@ -743,14 +743,14 @@ namespace Tests.Program
             UserDicForm dic = m.baseForm.userDicForm;
             m.Call("ToolStripMenuItem_UserDic_Click");
             Assert.True(dic.Visible);
-            dic.F<TextBox>("textBoxWord").Text = "蒼";
-            dic.F<TextBox>("textBoxReading").Text = "あお";
+            dic.Field<TextBox>("textBoxWord").Text = "蒼";
+            dic.Field<TextBox>("textBoxReading").Text = "あお";
             dic.Call("buttonAdd_Click");
             Assert.Equal("読みは全角カタカナで入力してください。", App.Messages.Last());
-            dic.F<TextBox>("textBoxReading").Text = "アオ";
+            dic.Field<TextBox>("textBoxReading").Text = "アオ";
             dic.Call("buttonAdd_Click");
             Assert.Equal("蒼\tアオ\r\n", File.ReadAllText(Defines.Application.AppDataPath + @"\userdic.dat"));
-            Assert.Equal(new[] { "蒼" }, dic.F<ListView>("listViewUserDic").Items.Cast<ListViewItem>().Select(i => i.Text));
+            Assert.Equal(new[] { "蒼" }, dic.Field<ListView>("listViewUserDic").Items.Cast<ListViewItem>().Select(i => i.Text));
 
             m.Call("toolStripMenuItem_UserCertify_Click");
             Assert.True(m.actSelectForm.Visible);

@@ -189,17 +189,17 @@ namespace OXMLControl.Excel
                 System.IO.Stream stream = worksheetPart.GetStream(System.IO.FileMode.Create);
                 worksheetXml.Save(stream);
 
-                DrawingsPart drawingsPart2 = worksheetPart.DrawingsPart;
-                if (drawingsPart2 != null)
+                DrawingsPart drawingsPart = worksheetPart.DrawingsPart;
+                if (drawingsPart != null)
                 {
                     //Exist
                     return false;
                 }
-                drawingsPart2 = worksheetPart.AddNewPart<DrawingsPart>(rid);
-                XmlDocument dd = new XmlDocument();
-                dd.LoadXml(Resource.blankDrawing);
-                stream = drawingsPart2.GetStream(System.IO.FileMode.Create);
-                dd.Save(stream);
+                drawingsPart = worksheetPart.AddNewPart<DrawingsPart>(rid);
+                XmlDocument drawingsXml = new XmlDocument();
+                drawingsXml.LoadXml(Resource.blankDrawing);
+                stream = drawingsPart.GetStream(System.IO.FileMode.Create);
+                drawingsXml.Save(stream);
             }
 
             return true;
@@ -266,101 +266,101 @@ namespace OXMLControl.Excel
                     {
                         continue;
                     }
-                    XmlNode node1 = drawingsXml.CreateElement("twoCellAnchor", OXMLDefinesExcel.NameSpace.drawing);
-                    dn.AppendChild(node1);
+                    XmlNode twoCellAnchorNode = drawingsXml.CreateElement("twoCellAnchor", OXMLDefinesExcel.NameSpace.drawing);
+                    dn.AppendChild(twoCellAnchorNode);
 
-                    XmlNode node2 = drawingsXml.CreateElement("from", OXMLDefinesExcel.NameSpace.drawing);
-                    node1.AppendChild(node2);
+                    XmlNode fromNode = drawingsXml.CreateElement("from", OXMLDefinesExcel.NameSpace.drawing);
+                    twoCellAnchorNode.AppendChild(fromNode);
 
-                    XmlNode node3 = drawingsXml.CreateElement("col", OXMLDefinesExcel.NameSpace.drawing);
-                    node3.InnerText = info[i].fromCol;
-                    node2.AppendChild(node3);
+                    XmlNode fromColNode = drawingsXml.CreateElement("col", OXMLDefinesExcel.NameSpace.drawing);
+                    fromColNode.InnerText = info[i].fromCol;
+                    fromNode.AppendChild(fromColNode);
 
-                    XmlNode node4 = drawingsXml.CreateElement("colOff", OXMLDefinesExcel.NameSpace.drawing);
-                    node4.InnerText = info[i].fromColOff;
-                    node2.AppendChild(node4);
+                    XmlNode fromColOffNode = drawingsXml.CreateElement("colOff", OXMLDefinesExcel.NameSpace.drawing);
+                    fromColOffNode.InnerText = info[i].fromColOff;
+                    fromNode.AppendChild(fromColOffNode);
 
-                    XmlNode node5 = drawingsXml.CreateElement("row", OXMLDefinesExcel.NameSpace.drawing);
-                    node5.InnerText = info[i].fromRow;
-                    node2.AppendChild(node5);
+                    XmlNode fromRowNode = drawingsXml.CreateElement("row", OXMLDefinesExcel.NameSpace.drawing);
+                    fromRowNode.InnerText = info[i].fromRow;
+                    fromNode.AppendChild(fromRowNode);
 
-                    XmlNode node6 = drawingsXml.CreateElement("rowOff", OXMLDefinesExcel.NameSpace.drawing);
-                    node6.InnerText = info[i].fromRowOff;
-                    node2.AppendChild(node6);
+                    XmlNode fromRowOffNode = drawingsXml.CreateElement("rowOff", OXMLDefinesExcel.NameSpace.drawing);
+                    fromRowOffNode.InnerText = info[i].fromRowOff;
+                    fromNode.AppendChild(fromRowOffNode);
 
-                    XmlNode node7 = drawingsXml.CreateElement("to", OXMLDefinesExcel.NameSpace.drawing);
-                    node1.AppendChild(node7);
+                    XmlNode toNode = drawingsXml.CreateElement("to", OXMLDefinesExcel.NameSpace.drawing);
+                    twoCellAnchorNode.AppendChild(toNode);
 
-                    XmlNode node8 = drawingsXml.CreateElement("col", OXMLDefinesExcel.NameSpace.drawing);
-                    node8.InnerText = info[i].toCol;
-                    node7.AppendChild(node8);
+                    XmlNode toColNode = drawingsXml.CreateElement("col", OXMLDefinesExcel.NameSpace.drawing);
+                    toColNode.InnerText = info[i].toCol;
+                    toNode.AppendChild(toColNode);
 
-                    XmlNode node9 = drawingsXml.CreateElement("colOff", OXMLDefinesExcel.NameSpace.drawing);
-                    node9.InnerText = info[i].toColOff;
-                    node7.AppendChild(node9);
+                    XmlNode toColOffNode = drawingsXml.CreateElement("colOff", OXMLDefinesExcel.NameSpace.drawing);
+                    toColOffNode.InnerText = info[i].toColOff;
+                    toNode.AppendChild(toColOffNode);
 
-                    XmlNode node10 = drawingsXml.CreateElement("row", OXMLDefinesExcel.NameSpace.drawing);
-                    node10.InnerText = info[i].toRow;
-                    node7.AppendChild(node10);
+                    XmlNode toRowNode = drawingsXml.CreateElement("row", OXMLDefinesExcel.NameSpace.drawing);
+                    toRowNode.InnerText = info[i].toRow;
+                    toNode.AppendChild(toRowNode);
 
-                    XmlNode node11 = drawingsXml.CreateElement("rowOff", OXMLDefinesExcel.NameSpace.drawing);
-                    node11.InnerText = info[i].toRowOff;
-                    node7.AppendChild(node11);
+                    XmlNode toRowOffNode = drawingsXml.CreateElement("rowOff", OXMLDefinesExcel.NameSpace.drawing);
+                    toRowOffNode.InnerText = info[i].toRowOff;
+                    toNode.AppendChild(toRowOffNode);
 
-                    XmlNode node12 = drawingsXml.CreateElement("graphicFrame", OXMLDefinesExcel.NameSpace.drawing);
-                    node12.Attributes.Append(drawingsXml.CreateAttribute("macro"));
-                    node12.Attributes["macro"].Value = "";
-                    node1.AppendChild(node12);
+                    XmlNode graphicFrameNode = drawingsXml.CreateElement("graphicFrame", OXMLDefinesExcel.NameSpace.drawing);
+                    graphicFrameNode.Attributes.Append(drawingsXml.CreateAttribute("macro"));
+                    graphicFrameNode.Attributes["macro"].Value = "";
+                    twoCellAnchorNode.AppendChild(graphicFrameNode);
 
-                    XmlNode node13 = drawingsXml.CreateElement("nvGraphicFramePr", OXMLDefinesExcel.NameSpace.drawing);
-                    node12.AppendChild(node13);
+                    XmlNode nvGraphicFramePrNode = drawingsXml.CreateElement("nvGraphicFramePr", OXMLDefinesExcel.NameSpace.drawing);
+                    graphicFrameNode.AppendChild(nvGraphicFramePrNode);
 
-                    XmlNode node14 = drawingsXml.CreateElement("cNvPr", OXMLDefinesExcel.NameSpace.drawing);
-                    node14.Attributes.Append(drawingsXml.CreateAttribute("id"));
-                    node14.Attributes["id"].Value = info[i].id;
-                    node14.Attributes.Append(drawingsXml.CreateAttribute("name"));
-                    node14.Attributes["name"].Value = info[i].name;
-                    node13.AppendChild(node14);
+                    XmlNode cNvPrNode = drawingsXml.CreateElement("cNvPr", OXMLDefinesExcel.NameSpace.drawing);
+                    cNvPrNode.Attributes.Append(drawingsXml.CreateAttribute("id"));
+                    cNvPrNode.Attributes["id"].Value = info[i].id;
+                    cNvPrNode.Attributes.Append(drawingsXml.CreateAttribute("name"));
+                    cNvPrNode.Attributes["name"].Value = info[i].name;
+                    nvGraphicFramePrNode.AppendChild(cNvPrNode);
 
-                    XmlNode node15 = drawingsXml.CreateElement("cNvGraphicFramePr", OXMLDefinesExcel.NameSpace.drawing);
-                    node13.AppendChild(node15);
+                    XmlNode cNvGraphicFramePrNode = drawingsXml.CreateElement("cNvGraphicFramePr", OXMLDefinesExcel.NameSpace.drawing);
+                    nvGraphicFramePrNode.AppendChild(cNvGraphicFramePrNode);
 
-                    XmlNode node16 = drawingsXml.CreateElement("xfrm", OXMLDefinesExcel.NameSpace.drawing);
-                    node12.AppendChild(node16);
+                    XmlNode xfrmNode = drawingsXml.CreateElement("xfrm", OXMLDefinesExcel.NameSpace.drawing);
+                    graphicFrameNode.AppendChild(xfrmNode);
 
-                    XmlNode node17 = drawingsXml.CreateElement("off", OXMLDefinesExcel.NameSpace.drawing2);
-                    node17.Attributes.Append(drawingsXml.CreateAttribute("x"));
-                    node17.Attributes["x"].Value = "0";
-                    node17.Attributes.Append(drawingsXml.CreateAttribute("y"));
-                    node17.Attributes["y"].Value = "0";
-                    node16.AppendChild(node17);
+                    XmlNode offNode = drawingsXml.CreateElement("off", OXMLDefinesExcel.NameSpace.drawing2);
+                    offNode.Attributes.Append(drawingsXml.CreateAttribute("x"));
+                    offNode.Attributes["x"].Value = "0";
+                    offNode.Attributes.Append(drawingsXml.CreateAttribute("y"));
+                    offNode.Attributes["y"].Value = "0";
+                    xfrmNode.AppendChild(offNode);
 
-                    XmlNode node18 = drawingsXml.CreateElement("ext", OXMLDefinesExcel.NameSpace.drawing2);
-                    node18.Attributes.Append(drawingsXml.CreateAttribute("cx"));
-                    node18.Attributes["cx"].Value = "0";
-                    node18.Attributes.Append(drawingsXml.CreateAttribute("cy"));
-                    node18.Attributes["cy"].Value = "0";
-                    node16.AppendChild(node18);
+                    XmlNode extNode = drawingsXml.CreateElement("ext", OXMLDefinesExcel.NameSpace.drawing2);
+                    extNode.Attributes.Append(drawingsXml.CreateAttribute("cx"));
+                    extNode.Attributes["cx"].Value = "0";
+                    extNode.Attributes.Append(drawingsXml.CreateAttribute("cy"));
+                    extNode.Attributes["cy"].Value = "0";
+                    xfrmNode.AppendChild(extNode);
 
-                    XmlNode node19 = drawingsXml.CreateElement("graphic", OXMLDefinesExcel.NameSpace.drawing2);
-                    node12.AppendChild(node19);
+                    XmlNode graphicNode = drawingsXml.CreateElement("graphic", OXMLDefinesExcel.NameSpace.drawing2);
+                    graphicFrameNode.AppendChild(graphicNode);
 
-                    XmlNode node20 = drawingsXml.CreateElement("graphicData", OXMLDefinesExcel.NameSpace.drawing2);
-                    node20.Attributes.Append(drawingsXml.CreateAttribute("uri"));
-                    node20.Attributes["uri"].Value = "http://schemas.openxmlformats.org/drawingml/2006/chart";
-                    node19.AppendChild(node20);
+                    XmlNode graphicDataNode = drawingsXml.CreateElement("graphicData", OXMLDefinesExcel.NameSpace.drawing2);
+                    graphicDataNode.Attributes.Append(drawingsXml.CreateAttribute("uri"));
+                    graphicDataNode.Attributes["uri"].Value = "http://schemas.openxmlformats.org/drawingml/2006/chart";
+                    graphicNode.AppendChild(graphicDataNode);
 
-                    XmlNode node21 = drawingsXml.CreateElement("chart", OXMLDefinesExcel.NameSpace.chart);
-                    node21.Attributes.Append(drawingsXml.CreateAttribute("xmlns:c"));
-                    node21.Attributes["xmlns:c"].Value = "http://schemas.openxmlformats.org/drawingml/2006/chart";
-                    node21.Attributes.Append(drawingsXml.CreateAttribute("xmlns:r"));
-                    node21.Attributes["xmlns:r"].Value = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
-                    node21.Attributes.Append(drawingsXml.CreateAttribute("r:id", OXMLDefinesExcel.NameSpace.relationships));
-                    node21.Attributes["r:id"].Value = info[i].rid;
-                    node20.AppendChild(node21);
+                    XmlNode chartNode = drawingsXml.CreateElement("chart", OXMLDefinesExcel.NameSpace.chart);
+                    chartNode.Attributes.Append(drawingsXml.CreateAttribute("xmlns:c"));
+                    chartNode.Attributes["xmlns:c"].Value = "http://schemas.openxmlformats.org/drawingml/2006/chart";
+                    chartNode.Attributes.Append(drawingsXml.CreateAttribute("xmlns:r"));
+                    chartNode.Attributes["xmlns:r"].Value = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+                    chartNode.Attributes.Append(drawingsXml.CreateAttribute("r:id", OXMLDefinesExcel.NameSpace.relationships));
+                    chartNode.Attributes["r:id"].Value = info[i].rid;
+                    graphicDataNode.AppendChild(chartNode);
 
-                    XmlNode node22 = drawingsXml.CreateElement("clientData", OXMLDefinesExcel.NameSpace.drawing);
-                    node1.AppendChild(node22);
+                    XmlNode clientDataNode = drawingsXml.CreateElement("clientData", OXMLDefinesExcel.NameSpace.drawing);
+                    twoCellAnchorNode.AppendChild(clientDataNode);
 
                     //続けてグラフのPart
                     DocumentFormat.OpenXml.Packaging.ChartPart chartPart = drawingsPart.AddNewPart<ChartPart>(info[i].rid);

@@ -51,9 +51,8 @@ namespace OXMLControl.Excel
                 {
                     blankFile = Resource.blankXlsx;
                 }
-                byte[] resource = blankFile;
                 FileStream fs = new FileStream(myFileName, FileMode.Create, FileAccess.Write);
-                fs.Write(resource, 0, resource.Length);
+                fs.Write(blankFile, 0, blankFile.Length);
                 fs.Close();
                 return true;
             }
@@ -143,38 +142,38 @@ namespace OXMLControl.Excel
                 // --- /xl/workbook.xml
                 WorkbookPart workbookPart = document.WorkbookPart;
 
-                XmlDocument blanktXmlDocument = new XmlDocument();
-                blanktXmlDocument.XmlResolver = null;
-                blanktXmlDocument.Load(workbookPart.GetStream());
+                XmlDocument workbookXmlDocument = new XmlDocument();
+                workbookXmlDocument.XmlResolver = null;
+                workbookXmlDocument.Load(workbookPart.GetStream());
 
                 string rid = "rId" + (sheetNum + 3).ToString();
 
-                XmlNamespaceManager xnm = new XmlNamespaceManager(blanktXmlDocument.NameTable);
+                XmlNamespaceManager xnm = new XmlNamespaceManager(workbookXmlDocument.NameTable);
                 xnm.AddNamespace("w", OXMLDefinesExcel.NameSpace.worksheet);
                 xnm.AddNamespace("r", OXMLDefinesExcel.NameSpace.relationships);
 
-                XmlNode sheets = blanktXmlDocument.SelectSingleNode("//w:sheets", xnm);
+                XmlNode sheets = workbookXmlDocument.SelectSingleNode("//w:sheets", xnm);
                 if (sheets == null)
                 {
                     return false;
                 }
 
-                XmlNode newSheet = blanktXmlDocument.CreateElement("sheet", OXMLDefinesExcel.NameSpace.worksheet);
+                XmlNode newSheet = workbookXmlDocument.CreateElement("sheet", OXMLDefinesExcel.NameSpace.worksheet);
 
-                newSheet.Attributes.Append(blanktXmlDocument.CreateAttribute("name"));
+                newSheet.Attributes.Append(workbookXmlDocument.CreateAttribute("name"));
                 newSheet.Attributes["name"].Value = sheetName;    // SheetName
 
-                newSheet.Attributes.Append(blanktXmlDocument.CreateAttribute("sheetId"));
+                newSheet.Attributes.Append(workbookXmlDocument.CreateAttribute("sheetId"));
                 newSheet.Attributes["sheetId"].Value = sheetNum.ToString();
 
-                newSheet.Attributes.Append(blanktXmlDocument.CreateAttribute("r:id", OXMLDefinesExcel.NameSpace.relationships));
+                newSheet.Attributes.Append(workbookXmlDocument.CreateAttribute("r:id", OXMLDefinesExcel.NameSpace.relationships));
                 newSheet.Attributes["r:id"].Value = rid;      // rIdX 
 
                 sheets.AppendChild(newSheet);
 
                 // StreamにDocumentの内容を保存します
-                Stream blanktStream = workbookPart.GetStream(FileMode.Create);
-                blanktXmlDocument.Save(blanktStream);
+                Stream stream = workbookPart.GetStream(FileMode.Create);
+                workbookXmlDocument.Save(stream);
 
                 // ８．ワークシートパートをパッケージに対して作成
                 WorksheetPart worksheetPart = workbookPart.AddNewPart<WorksheetPart>(rid);
@@ -184,8 +183,8 @@ namespace OXMLControl.Excel
                 worksheetDocument.LoadXml(Resource.blankSheet);
 
                 // StreamにDocumentの内容を保存します
-                blanktStream = worksheetPart.GetStream(FileMode.Create);
-                worksheetDocument.Save(blanktStream);
+                stream = worksheetPart.GetStream(FileMode.Create);
+                worksheetDocument.Save(stream);
             }
 
             return true;
@@ -205,18 +204,18 @@ namespace OXMLControl.Excel
                 // --- /xl/workbook.xml
                 WorkbookPart workbookPart = document.WorkbookPart;
 
-                XmlDocument blanktXmlDocument = new XmlDocument();
-                blanktXmlDocument.XmlResolver = null;
-                blanktXmlDocument.Load(workbookPart.GetStream());
+                XmlDocument workbookXmlDocument = new XmlDocument();
+                workbookXmlDocument.XmlResolver = null;
+                workbookXmlDocument.Load(workbookPart.GetStream());
 
-                XmlNamespaceManager xnm = new XmlNamespaceManager(blanktXmlDocument.NameTable);
-                xnm.AddNamespace("d", blanktXmlDocument.DocumentElement.NamespaceURI);
+                XmlNamespaceManager xnm = new XmlNamespaceManager(workbookXmlDocument.NameTable);
+                xnm.AddNamespace("d", workbookXmlDocument.DocumentElement.NamespaceURI);
                 xnm.AddNamespace("w", OXMLDefinesExcel.NameSpace.worksheet);
                 xnm.AddNamespace("r", OXMLDefinesExcel.NameSpace.relationships);
 
                 string xpath = string.Format("//d:sheet[@name={0}]", XPathLiteral(oldSheetName));
 
-                XmlNode sheet = blanktXmlDocument.SelectSingleNode(xpath, xnm);
+                XmlNode sheet = workbookXmlDocument.SelectSingleNode(xpath, xnm);
                 if (sheet == null)
                 {
                     return false;
@@ -230,8 +229,8 @@ namespace OXMLControl.Excel
                 sheet.Attributes["name"].Value = newSheetName;
 
                 // StreamにDocumentの内容を保存します
-                Stream blanktStream = workbookPart.GetStream(FileMode.Create);
-                blanktXmlDocument.Save(blanktStream);
+                Stream stream = workbookPart.GetStream(FileMode.Create);
+                workbookXmlDocument.Save(stream);
             }
 
             return true;
@@ -260,17 +259,17 @@ namespace OXMLControl.Excel
                     // --- /xl/workbook.xml
                     WorkbookPart workbookPart = document.WorkbookPart;
 
-                    XmlDocument blanktXmlDocument = new XmlDocument();
-                    blanktXmlDocument.XmlResolver = null;
-                    blanktXmlDocument.Load(workbookPart.GetStream());
+                    XmlDocument workbookXmlDocument = new XmlDocument();
+                    workbookXmlDocument.XmlResolver = null;
+                    workbookXmlDocument.Load(workbookPart.GetStream());
 
-                    XmlNamespaceManager xnm = new XmlNamespaceManager(blanktXmlDocument.NameTable);
-                    xnm.AddNamespace("d", blanktXmlDocument.DocumentElement.NamespaceURI);
+                    XmlNamespaceManager xnm = new XmlNamespaceManager(workbookXmlDocument.NameTable);
+                    xnm.AddNamespace("d", workbookXmlDocument.DocumentElement.NamespaceURI);
                     xnm.AddNamespace("w", OXMLDefinesExcel.NameSpace.worksheet);
 
                     string xpath = string.Format("//d:sheet[@name={0}]", XPathLiteral(sheetName));
 
-                    XmlNode sheet = blanktXmlDocument.SelectSingleNode(xpath, xnm);
+                    XmlNode sheet = workbookXmlDocument.SelectSingleNode(xpath, xnm);
                     if (sheet != null)
                     {
                         XmlAttribute sheetAttribute = sheet.Attributes["r:id"];
@@ -484,7 +483,7 @@ namespace OXMLControl.Excel
                 sstXnm.AddNamespace("w", OXMLDefinesExcel.NameSpace.worksheet);
                 
                 int sstCount = 0;
-                int sstUser = 0;
+                int sstUniqueCount = 0;
 
                 
                 XmlNode sst = sstXmlDocument.SelectSingleNode(string.Format("//w:sst"), sstXnm);
@@ -514,11 +513,11 @@ namespace OXMLControl.Excel
                     }
                     if (uCount != null)
                     {
-                        sstUser = int.Parse(uCount.Value);
+                        sstUniqueCount = int.Parse(uCount.Value);
                     }
                     else
                     {
-                        sstUser = sst.ChildNodes.Count;
+                        sstUniqueCount = sst.ChildNodes.Count;
                     }
 
                     
@@ -540,9 +539,9 @@ namespace OXMLControl.Excel
                                 newSiNode.AppendChild(newTNode);
                                 newTNode.InnerText = cell[row, col].value;
 
-                                cell[row, col].value = sstUser.ToString();
+                                cell[row, col].value = sstUniqueCount.ToString();
                                 sstCount ++;
-                                sstUser ++;
+                                sstUniqueCount ++;
                             }
 
                         }
@@ -561,7 +560,7 @@ namespace OXMLControl.Excel
                 {
                     sst.Attributes.Append(sstXmlDocument.CreateAttribute("uniqueCount"));
                 }
-                sst.Attributes["uniqueCount"].Value = sstUser.ToString();
+                sst.Attributes["uniqueCount"].Value = sstUniqueCount.ToString();
 
                 Stream sstStream = sharedStringPart.GetStream(FileMode.Create);
                 sstXmlDocument.Save(sstStream);
@@ -696,8 +695,8 @@ namespace OXMLControl.Excel
                                         return false;
                                     }
 
-                                    if (cell[rArray, cArray].type < 0 ||
-                                        cell[rArray, cArray].type > 1)
+                                    if (cell[rArray, cArray].type < ExcelControl.WRITE_TYPE_STRING ||
+                                        cell[rArray, cArray].type > ExcelControl.WRITE_TYPE_NUMBER)
                                     {
                                         throw new Exception("Invalid Cell Type Exception");
                                     }
@@ -909,8 +908,8 @@ namespace OXMLControl.Excel
                                     }
 
 
-                                    if (cell[rArray, cArray].type < 0 ||
-                                        cell[rArray, cArray].type > 1)
+                                    if (cell[rArray, cArray].type < ExcelControl.WRITE_TYPE_STRING ||
+                                        cell[rArray, cArray].type > ExcelControl.WRITE_TYPE_NUMBER)
                                     {
                                         throw new Exception("Invalid Cell Type Exception");
                                     }
@@ -1274,10 +1273,10 @@ namespace OXMLControl.Excel
                                 xmlSheets.InsertAfter(mergeCells, prevNodes[prevNodes.Count - 1]);
                             }
 
-                            XmlNode newSheet = xmlSheetDocument.CreateElement("mergeCell", OXMLDefinesExcel.NameSpace.worksheet);
-                            newSheet.Attributes.Append(xmlSheetDocument.CreateAttribute("ref"));
-                            newSheet.Attributes["ref"].Value = addressFrom + ":" + addressTo;
-                            mergeCells.AppendChild(newSheet);
+                            XmlNode newMergeCell = xmlSheetDocument.CreateElement("mergeCell", OXMLDefinesExcel.NameSpace.worksheet);
+                            newMergeCell.Attributes.Append(xmlSheetDocument.CreateAttribute("ref"));
+                            newMergeCell.Attributes["ref"].Value = addressFrom + ":" + addressTo;
+                            mergeCells.AppendChild(newMergeCell);
 
                             XmlAttribute countAttribute = mergeCells.Attributes["count"];
                             if (countAttribute != null)

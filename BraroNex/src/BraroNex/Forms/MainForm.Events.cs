@@ -95,11 +95,11 @@ namespace BraroNex.Forms
 		}
 		private bool saveNoteText()
 		{
-			bool flag = false;
+			bool saved = false;
 			if (bCreateVideoFlag)
 			{
 				MessageBox.Show("動画作成中です。");
-				return flag;
+				return saved;
 			}
 			ppt.Open(fileInfo.filename, MsoTriState.msoFalse);
 			if (!CheckSCaption(richTextBoxNote.Text))
@@ -155,13 +155,13 @@ namespace BraroNex.Forms
 						}
 						richTextBoxNote.Text = slideNoteList[slidePos - 1].ToString();
 						buttonSave.Enabled = false;
-						return flag;
+						return saved;
 					case DialogResult.Cancel:
 						if (!bCreateVideoFlag)
 						{
 							ppt.Close();
 						}
-						return flag;
+						return saved;
 				}
 			}
 
@@ -178,7 +178,7 @@ namespace BraroNex.Forms
 						slideNoteList[slidePos - 1] = richTextBoxNote.Text;
 						richTextBoxSM_Note.Text = richTextBoxNote.Text;
 						buttonSave.Enabled = false;
-						flag = true;
+						saved = true;
 						MessageBox.Show("保存しました");
 					}
 					else
@@ -192,11 +192,11 @@ namespace BraroNex.Forms
 				}
 			}
 
-			if (flag)
+			if (saved)
 			{
 				lastWriteTime = File.GetLastWriteTime(fileInfo.filename);
 			}
-			return flag;
+			return saved;
 		}
 		#endregion
 		#region comboBoxTag_SelectedIndexChanged(object sender, EventArgs e)

@@ -107,7 +107,7 @@ namespace BraroNex.Forms
             vc.captionPosition = 0;
 
             //指定ファイル再生（単独）
-            if (playMode == 0)
+            if (playMode == Defines.PlayMode.Slide)
             {
                 ssp.mode = 0;
                 ssp.playPosition = 0;
@@ -1122,7 +1122,7 @@ namespace BraroNex.Forms
         /// </summary>
         private void buttonPlayFirst_Click(object sender, EventArgs e)
         {
-            playMode = 0;
+            playMode = Defines.PlayMode.Slide;
             sss_setting.sss_auto_presentation = true;
             buttonPlay_Click_Main(1);
         }

@@ -381,11 +381,11 @@ namespace BraroNex.Forms
             // スライドショーモード設定
 			if (sss_setting.sss_revel == 1)
             {
-				ChangePlayMode( 0 );
+				ChangePlayMode( Defines.PlayMode.Slide );
             }
             else
             {
-				ChangePlayMode( 1 );
+				ChangePlayMode( Defines.PlayMode.All );
             }
 
 			// SAPIボイスサンプル
@@ -896,7 +896,7 @@ namespace BraroNex.Forms
             switch (m.Msg)
             {
                 //---独自メッセージ（音声再生終了通知）
-                case 0x8FF0:
+                case Defines.Message.WM_SPEECH_DONE:
 
                     if (m.WParam.ToInt32() == 0)
                     {

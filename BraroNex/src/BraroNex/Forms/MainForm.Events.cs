@@ -106,7 +106,7 @@ namespace BraroNex.Forms
 			{
 				MessageBox.Show(slidePos+TSD.SystemMessage.INFO_SCAPTION_CHECK_COUNT);
 			}
-			string count = "";
+			string mismatchSlides = "";
 			int seqCount = 0;
 			string text = "";
 			for (int i = 0; i < slideCount; i++)
@@ -122,19 +122,19 @@ namespace BraroNex.Forms
 				}
 				if (CheckSAnimeCount(text, i, seqCount))
 				{
-					if (count == "")
+					if (mismatchSlides == "")
 					{
-						count = (i + 1).ToString();
+						mismatchSlides = (i + 1).ToString();
 					}
 					else
 					{
-						count = count + "," + (i + 1).ToString();
+						mismatchSlides = mismatchSlides + "," + (i + 1).ToString();
 					}
 				}
 			}
-			if (count != "")
+			if (mismatchSlides != "")
 			{
-				DialogResult result = MessageBox.Show(count + TSD.SystemMessage.INFO_SANIME_CHECK_COUNT + "操作を続けますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+				DialogResult result = MessageBox.Show(mismatchSlides + TSD.SystemMessage.INFO_SANIME_CHECK_COUNT + "操作を続けますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				if (result == DialogResult.No)
 				{
 					ppt.Close();

@@ -73,7 +73,7 @@ namespace BraroNex.Forms
 
             ppt.Open(fileInfo.filename, MsoTriState.msoFalse);
 
-            string init_text = "";
+            string mismatchSlides = "";
             int animCount = 0;
             string slidetext = "";
 
@@ -84,17 +84,17 @@ namespace BraroNex.Forms
 
                 if (CheckSAnimeCount(slidetext, k, animCount))
                 {
-                    if (init_text == "")
-                        init_text = (k + 1).ToString();
+                    if (mismatchSlides == "")
+                        mismatchSlides = (k + 1).ToString();
                     else
-                        init_text = init_text + "," + (k + 1).ToString();
+                        mismatchSlides = mismatchSlides + "," + (k + 1).ToString();
                 }
 
             }
 
-            if (init_text != "")
+            if (mismatchSlides != "")
             {
-                if (MessageBox.Show(init_text + SystemMessage.INFO_SANIME_CHECK_COUNT + "操作を続けますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==
+                if (MessageBox.Show(mismatchSlides + SystemMessage.INFO_SANIME_CHECK_COUNT + "操作を続けますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==
                       DialogResult.No)
                 {
                     ppt.Close();
@@ -522,7 +522,7 @@ namespace BraroNex.Forms
             //アプリ起動
             ppt.Open(fileInfo.filename, MsoTriState.msoFalse);
 
-            string init_text = "";
+            string mismatchSlides = "";
             int animCount = 0;
             string slidetext = "";
 
@@ -533,17 +533,17 @@ namespace BraroNex.Forms
 
                 if (CheckSAnimeCount(slidetext, k, animCount))
                 {
-                    if (init_text == "")
-                        init_text = (k + 1).ToString();
+                    if (mismatchSlides == "")
+                        mismatchSlides = (k + 1).ToString();
                     else
-                        init_text = init_text + "," + (k + 1).ToString();
+                        mismatchSlides = mismatchSlides + "," + (k + 1).ToString();
                 }
 
             }
 
-            if (init_text != "")
+            if (mismatchSlides != "")
             {
-                if (MessageBox.Show(init_text + SystemMessage.INFO_SANIME_CHECK_COUNT + "操作を続けますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==
+                if (MessageBox.Show(mismatchSlides + SystemMessage.INFO_SANIME_CHECK_COUNT + "操作を続けますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==
                    DialogResult.No)
                 {
                     SetFormEnabled(true, this);

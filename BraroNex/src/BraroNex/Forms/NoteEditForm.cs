@@ -101,20 +101,20 @@ namespace BraroNex.Forms
 
             // アニメーション数とSAnimeタグ数の確認
             mainForm.ppt.Open(filename, MsoTriState.msoFalse);
-            string count = "";
+            string mismatchSlides = "";
             for (int i = 0; i < mainForm.slideCount; i++)
             {
                 string text = (i + 1 == slidePos) ? note : mainForm.slideNoteList[i].ToString();
                 if (mainForm.CheckSAnimeCount(text, i, mainForm.ppt.presentation.Slides[i + 1].TimeLine.MainSequence.Count))
                 {
-                    count = (count == "") ? (i + 1).ToString() : count + "," + (i + 1);
+                    mismatchSlides = (mismatchSlides == "") ? (i + 1).ToString() : mismatchSlides + "," + (i + 1);
                 }
             }
             mainForm.ppt.Close();
 
-            if (count != "")
+            if (mismatchSlides != "")
             {
-                if (MessageBox.Show(count + SystemMessage.INFO_SANIME_CHECK_COUNT + "操作を続けますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                if (MessageBox.Show(mismatchSlides + SystemMessage.INFO_SANIME_CHECK_COUNT + "操作を続けますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 {
                     return false;
                 }

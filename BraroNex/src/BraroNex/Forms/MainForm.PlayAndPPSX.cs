@@ -109,7 +109,7 @@ namespace BraroNex.Forms
             //指定ファイル再生（単独）
             if (playMode == Defines.PlayMode.Slide)
             {
-                ssp.mode = 0;
+                ssp.mode = Defines.PlayMode.Slide;
                 ssp.playPosition = 0;
                 ssp.playList = new ArrayList();
                 ssp.playList.Add(fileInfo);
@@ -132,7 +132,7 @@ namespace BraroNex.Forms
             }
 
             //指定ファイル以降再生（複数）
-            ssp.mode = 1;
+            ssp.mode = Defines.PlayMode.All;
 
             int currentRow = 0;
             if (dataGridViewPlayList.SelectedRows.Count > 0)

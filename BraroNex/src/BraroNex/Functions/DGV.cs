@@ -30,15 +30,15 @@ namespace BraroNex.Functions
         
         public static void DeleteSelectedCells(DataGridView dg)
         {
-            DataGridViewSelectedCellCollection ogr = dg.SelectedCells;
+            DataGridViewSelectedCellCollection selectedCells = dg.SelectedCells;
 
-            for (int i = 0; i < ogr.Count; i++)
+            for (int i = 0; i < selectedCells.Count; i++)
             {
-                DataGridViewCell ssc = ogr[i];
+                DataGridViewCell cell = selectedCells[i];
 
-                if (ssc.ReadOnly == false && ssc.ValueType != Type.GetType("System.Boolean"))
+                if (cell.ReadOnly == false && cell.ValueType != Type.GetType("System.Boolean"))
                 {
-                    ssc.Value = "";
+                    cell.Value = "";
                 }
             }
         }

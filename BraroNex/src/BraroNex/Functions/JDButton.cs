@@ -160,8 +160,8 @@ namespace BraroNex.Functions
          #region コンストラクタ
         public JDButton()
         {
-            this.MouseEnter += new EventHandler(MyButton_MouseEnter);
-            this.MouseLeave += new EventHandler(MyButton_MouseLeave);
+            this.MouseEnter += new EventHandler(JDButton_MouseEnter);
+            this.MouseLeave += new EventHandler(JDButton_MouseLeave);
             //Enableが変更されたときに発生
             this.EnabledChanged += new EventHandler(JDButton_EnabledChanged);
             //Click発生時
@@ -263,7 +263,7 @@ namespace BraroNex.Functions
         /// <summary>
         /// ボタンにマウスが入ったとき
         /// </summary>
-        private void MyButton_MouseEnter(object sender, EventArgs e)
+        private void JDButton_MouseEnter(object sender, EventArgs e)
         {
             if (imageMouseEnter != null)
             {
@@ -281,7 +281,7 @@ namespace BraroNex.Functions
         /// <summary>
         /// マウスポインタがボタンから離れたとき
         /// </summary>
-        private void MyButton_MouseLeave(object sender, EventArgs e)
+        private void JDButton_MouseLeave(object sender, EventArgs e)
         {
             if (imageNormal != null && imageMouseEnter != null)
             {

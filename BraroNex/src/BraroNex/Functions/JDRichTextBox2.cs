@@ -189,11 +189,11 @@ namespace BraroNex.Functions
                 if (hitIndex >= 0)
                 {
                     System.Int32 q = text.IndexOf(delimiters[hitIndex].ToString(), index);
-                    System.String tmpStr = text.Substring(index, (int)q - index);
+                    System.String tmpStr = text.Substring(index, q - index);
 
                     output.Add(tmpStr);
 
-                    index = (int)q;
+                    index = q;
 
                     tmpStr = text.Substring(index, delimiters[hitIndex].ToString().Length);
                     output.Add(tmpStr);

@@ -151,9 +151,9 @@ namespace BraroNex.Functions
 		{
 			string str = e.Text;
 			if(e.Refresh && !mainForm.sss_setting.sss_view_tag){
-				str = VoiceControl.RemoveTags(0, str, ref mainForm.vc.tagList);
-				str = VoiceControl.RemoveTags(1, str, ref mainForm.vc.tagList);
-				str = VoiceControl.RemoveTags(2, str, ref mainForm.vc.tagList);
+				str = VoiceControl.RemoveTags((int)TagType.Hitachi, str, ref mainForm.vc.tagList);
+				str = VoiceControl.RemoveTags((int)TagType.SAPI, str, ref mainForm.vc.tagList);
+				str = VoiceControl.RemoveTags((int)TagType.Original, str, ref mainForm.vc.tagList);
 			}
 			try{
 				if(miniControlForm != null)
@@ -228,7 +228,7 @@ namespace BraroNex.Functions
 			bool start = false;
 			// no notes: wait, then go to the next slide
 			if(str.Trim().Length == 0){
-				if(mainForm.sss_setting.sss_auto_presentation || mainForm.ssp.mode == 1){
+				if(mainForm.sss_setting.sss_auto_presentation || mainForm.ssp.mode == Defines.PlayMode.All){
 					miniControlForm.Stop();
 					long waitsec = mainForm.sss_setting.sss_view_min_when_note_is_null * 60 + mainForm.sss_setting.sss_view_sec_when_note_is_null;
 					if(anime_count > 0 && Func.GetPowerPointVersion() != Defines.OfficeVersion.Ver2007){
@@ -532,7 +532,7 @@ namespace BraroNex.Functions
 			slideShowFinished = false;
 
 			try{
-				if(mainForm.sss_setting.sss_loop && mainForm.ssp.mode == 0){
+				if(mainForm.sss_setting.sss_loop && mainForm.ssp.mode == Defines.PlayMode.Slide){
 					presentation.SlideShowSettings.LoopUntilStopped = MsoTriState.msoTrue;
 				}else{
 					presentation.SlideShowSettings.LoopUntilStopped = MsoTriState.msoFalse;
@@ -621,7 +621,7 @@ namespace BraroNex.Functions
 				}
 				else
 				if(presentation.SlideShowWindow.View.CurrentShowPosition < presentation.Slides.Count){
-					if(mainForm.sss_setting.sss_auto_presentation || mainForm.ssp.mode == 1){
+					if(mainForm.sss_setting.sss_auto_presentation || mainForm.ssp.mode == Defines.PlayMode.All){
 						presentation.SlideShowWindow.View.Next();
 					}
 				}else{
@@ -665,7 +665,7 @@ namespace BraroNex.Functions
 		private void SlideShowFinish()
 		{
 			slideShowFinished = true;
-			if(mainForm.ssp.mode == 0){
+			if(mainForm.ssp.mode == Defines.PlayMode.Slide){
 				if(mainForm.sss_setting.sss_loop){
 					presentation.SlideShowWindow.View.GotoSlide(1, MsoTriState.msoTrue);
 				}else{
@@ -676,7 +676,7 @@ namespace BraroNex.Functions
 					MessageBox.Show(Message_Str);
 				}
 				MessageFlag2 = false;
-			}else if(mainForm.ssp.mode == 1){
+			}else if(mainForm.ssp.mode == Defines.PlayMode.All){
 				bool next = true;
 				mainForm.ssp.playPosition++;
 				if(mainForm.ssp.playPosition >= mainForm.ssp.playList.Count){
@@ -869,22 +869,22 @@ namespace BraroNex.Functions
 								return;
 							}
 						}
-						MsoAnimTriggerType type2 = MsoAnimTriggerType.msoAnimTriggerNone;
+						MsoAnimTriggerType triggerType = MsoAnimTriggerType.msoAnimTriggerNone;
 						if(mode == -1 && firstSound == true){
-							type2 = MsoAnimTriggerType.msoAnimTriggerWithPrevious;
+							triggerType = MsoAnimTriggerType.msoAnimTriggerWithPrevious;
 						}else if(soundFilename != "" && lastSoundFilename != ""){
-							type2 = MsoAnimTriggerType.msoAnimTriggerAfterPrevious;
+							triggerType = MsoAnimTriggerType.msoAnimTriggerAfterPrevious;
 						}else if(mode == 0 || seqCount < 0){
-							type2 = MsoAnimTriggerType.msoAnimTriggerAfterPrevious;
+							triggerType = MsoAnimTriggerType.msoAnimTriggerAfterPrevious;
 						}
 						else if(mode == 1){
-							type2 = MsoAnimTriggerType.msoAnimTriggerWithPrevious;
+							triggerType = MsoAnimTriggerType.msoAnimTriggerWithPrevious;
 						}else{
-							type2 = MsoAnimTriggerType.msoAnimTriggerAfterPrevious;
+							triggerType = MsoAnimTriggerType.msoAnimTriggerAfterPrevious;
 						}
 
 						Effect effect = presentation.Slides[slidenum].TimeLine.MainSequence.AddEffect(newShape,
-							MsoAnimEffect.msoAnimEffectMediaPlay, MsoAnimateByLevel.msoAnimateLevelNone, type2);
+							MsoAnimEffect.msoAnimEffectMediaPlay, MsoAnimateByLevel.msoAnimateLevelNone, triggerType);
 						effect.EffectInformation.PlaySettings.PlayOnEntry = MsoTriState.msoTrue;
 						if(seqCount > 0 && j <= presentation.Slides[slidenum].TimeLine.MainSequence.Count){
 							effect.MoveTo(j);
@@ -893,17 +893,17 @@ namespace BraroNex.Functions
 
 						if(type == 1 && mainForm.cvs_setting.cvs_view_caption){
 							try{
-								float slash2_yPosition;
+								float captionTop;
 								
 								if(presentation.PageSetup.SlideOrientation == MsoOrientation.msoOrientationHorizontal){
-									slash2_yPosition = presentation.PageSetup.SlideHeight - 60;
+									captionTop = presentation.PageSetup.SlideHeight - 60;
 								}else{
-									slash2_yPosition = presentation.PageSetup.SlideHeight - 100;
+									captionTop = presentation.PageSetup.SlideHeight - 100;
 								}
 								
 								caption = presentation.Slides[slidenum].Shapes.AddTextbox(
 									MsoTextOrientation.msoTextOrientationHorizontal,
-									0, slash2_yPosition,	// left / top
+									0, captionTop,	// left / top
 									presentation.PageSetup.SlideWidth, 200);			// width / height
 
 								caption.Fill.BackColor.RGB = System.Drawing.ColorTranslator.ToOle(mainForm.cvs_setting.cvs_BackColor);
@@ -928,9 +928,9 @@ namespace BraroNex.Functions
 								caption.TextFrame.TextRange.ParagraphFormat.Alignment = PpParagraphAlignment.ppAlignLeft;
 								caption.TextFrame.WordWrap = MsoTriState.msoTrue;
 
-								stext = VoiceControl.RemoveTags(0, stext, ref mainForm.vc.tagList);
-								stext = VoiceControl.RemoveTags(1, stext, ref mainForm.vc.tagList);
-								stext = VoiceControl.RemoveTags(2, stext, ref mainForm.vc.tagList);
+								stext = VoiceControl.RemoveTags((int)TagType.Hitachi, stext, ref mainForm.vc.tagList);
+								stext = VoiceControl.RemoveTags((int)TagType.SAPI, stext, ref mainForm.vc.tagList);
+								stext = VoiceControl.RemoveTags((int)TagType.Original, stext, ref mainForm.vc.tagList);
 								stext = stext.TrimStart('\r', '\n');
 								stext = stext.TrimEnd('\r', '\n');
 
@@ -1049,8 +1049,7 @@ namespace BraroNex.Functions
 			if(Func.GetPowerPointVersion() != Defines.OfficeVersion.Ver2007)
 			{
 				// bgmVolume 0-100 to 0.0-1.0
-				float v = bgmVolume / 100f;
-				presentation.Slides[1].TimeLine.MainSequence[1].Shape.MediaFormat.Volume = v;
+				presentation.Slides[1].TimeLine.MainSequence[1].Shape.MediaFormat.Volume = bgmVolume / 100f;
 			}
 
 			presentation.SlideShowSettings.EndingSlide = presentation.SlideShowSettings.StartingSlide + presentation.Slides.Count - 1;

@@ -11,8 +11,6 @@ using Microsoft.DirectX.AudioVideoPlayback;
 using BraroNex.Settings;
 using BraroNex.VoiceClasses;
 using OXMLControl.PPT;
-using TSD = BraroNex.Settings;
-using VCT = BraroNex.VoiceClasses;
 
 namespace BraroNex.Forms
 {
@@ -104,7 +102,7 @@ namespace BraroNex.Forms
 			ppt.Open(fileInfo.filename, MsoTriState.msoFalse);
 			if (!CheckSCaption(richTextBoxNote.Text))
 			{
-				MessageBox.Show(slidePos+TSD.SystemMessage.INFO_SCAPTION_CHECK_COUNT);
+				MessageBox.Show(slidePos+SystemMessage.INFO_SCAPTION_CHECK_COUNT);
 			}
 			string mismatchSlides = "";
 			int seqCount = 0;
@@ -134,7 +132,7 @@ namespace BraroNex.Forms
 			}
 			if (mismatchSlides != "")
 			{
-				DialogResult result = MessageBox.Show(mismatchSlides + TSD.SystemMessage.INFO_SANIME_CHECK_COUNT + "操作を続けますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+				DialogResult result = MessageBox.Show(mismatchSlides + SystemMessage.INFO_SANIME_CHECK_COUNT + "操作を続けますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				if (result == DialogResult.No)
 				{
 					ppt.Close();
@@ -143,7 +141,7 @@ namespace BraroNex.Forms
 			}
 			if (!CheckSplitLine(richTextBoxNote.Text))
 			{
-				DialogResult result = MessageBox.Show(TSD.SystemMessage.INFO_CANNOT_CHECK_SPLITLINE, "ノート編集の保存確認", MessageBoxButtons.YesNoCancel);
+				DialogResult result = MessageBox.Show(SystemMessage.INFO_CANNOT_CHECK_SPLITLINE, "ノート編集の保存確認", MessageBoxButtons.YesNoCancel);
 				switch (result)
 				{
 					case DialogResult.Yes:
@@ -188,7 +186,7 @@ namespace BraroNex.Forms
 				}
 				else
 				{
-					MessageBox.Show(TSD.SystemMessage.ERR_CANNOT_OPEN_OPENXML_FILE, "読み込みエラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					MessageBox.Show(SystemMessage.ERR_CANNOT_OPEN_OPENXML_FILE, "読み込みエラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 
@@ -253,7 +251,7 @@ namespace BraroNex.Forms
 				vc.Stopped += new EventHandler(vc_AllFinished);
 				CaptionSetting[] caps = new CaptionSetting[100];
 				vc.captionPosition = 0;
-				IList<string> ttsList = VCT.VoiceControl.SplitReadText(text, 0, ref caps, ref vc.tagList);
+				IList<string> ttsList = VoiceControl.SplitReadText(text, 0, ref caps, ref vc.tagList);
 				int srCountW = 0;
 				vc.sapi.readTextCountsW = new int[ttsList.Count];
 				for (int i = 1; i < vc.sapi.readTextCountsW.Length; i++)
@@ -262,10 +260,10 @@ namespace BraroNex.Forms
 					vc.sapi.readTextCountsW[i] = srCountW;
 				}
 
-				int losition = 0;
-				for (losition = 0; losition < vc.sapi.readTextCountsW.Length - 1; losition++)
+				int startIndex = 0;
+				for (startIndex = 0; startIndex < vc.sapi.readTextCountsW.Length - 1; startIndex++)
 				{
-					if (richTextBoxNote.SelectionStart >= vc.sapi.readTextCountsW[losition] && richTextBoxNote.SelectionStart < vc.sapi.readTextCountsW[losition + 1])
+					if (richTextBoxNote.SelectionStart >= vc.sapi.readTextCountsW[startIndex] && richTextBoxNote.SelectionStart < vc.sapi.readTextCountsW[startIndex + 1])
 					{
 						break;
 					}
@@ -275,16 +273,16 @@ namespace BraroNex.Forms
 				{
 					if (MSSPControl.IsVoiceMSSP(voice_setting.so_spvoice))
 					{
-						vc.Output(text, voice_setting.so_sapi ? 2 : 0, false, losition);
+						vc.Output(text, voice_setting.so_sapi ? 2 : 0, false, startIndex);
 					}
 					else
 					{
-						vc.Output(text, voice_setting.so_sapi ? 1 : 0, false, losition);
+						vc.Output(text, voice_setting.so_sapi ? 1 : 0, false, startIndex);
 					}
 				}
 				else
 				{
-					vc.Output(text, voice_setting.so_sapi ? 1 : 0, false, losition);
+					vc.Output(text, voice_setting.so_sapi ? 1 : 0, false, startIndex);
 				}
 				toolTipMain.SetToolTip(buttonTestPlay, "停止");
 				buttonTestPlay.AccessibleName = "テスト再生停止";
@@ -846,7 +844,7 @@ namespace BraroNex.Forms
 			}
 			if (buttonSave.Enabled)
 			{
-				DialogResult result = MessageBox.Show(TSD.SystemMessage.INFO_CANNOT_SAVE_TXT, "ノート編集の保存確認", MessageBoxButtons.YesNoCancel);
+				DialogResult result = MessageBox.Show(SystemMessage.INFO_CANNOT_SAVE_TXT, "ノート編集の保存確認", MessageBoxButtons.YesNoCancel);
 				switch (result)
 				{
 					case DialogResult.Yes:
@@ -885,7 +883,7 @@ namespace BraroNex.Forms
 			}
 			if (buttonSave.Enabled)
 			{
-				DialogResult result = MessageBox.Show(TSD.SystemMessage.INFO_CANNOT_SAVE_TXT, "ノート編集の保存確認", MessageBoxButtons.YesNoCancel);
+				DialogResult result = MessageBox.Show(SystemMessage.INFO_CANNOT_SAVE_TXT, "ノート編集の保存確認", MessageBoxButtons.YesNoCancel);
 				switch (result)
 				{
 					case DialogResult.Yes:

@@ -774,7 +774,7 @@ namespace BraroNex.Functions
 		public bool SaveAs(string filename, PpSaveAsFileType type, MsoTriState embedTrueTypeFont)
 		{
 			try{
-				((_Presentation)presentation).SaveAs(filename, type, embedTrueTypeFont);
+				presentation.SaveAs(filename, type, embedTrueTypeFont);
 			}catch(Exception){
 				return false;
 			}
@@ -804,7 +804,7 @@ namespace BraroNex.Functions
 					ThreadCreateVideo dlg = new ThreadCreateVideo();
 					dlg.CreateVideo(mainForm, presentation, filename);
 				}else{
-					((_Presentation)presentation).SaveAs(filename, PpSaveAsFileType.ppSaveAsOpenXMLShow, MsoTriState.msoFalse);
+					presentation.SaveAs(filename, PpSaveAsFileType.ppSaveAsOpenXMLShow, MsoTriState.msoFalse);
 				}
 			}catch(Exception){
 				return false;
